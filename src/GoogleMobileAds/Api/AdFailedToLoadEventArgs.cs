@@ -1,0 +1,12 @@
+using System;
+
+namespace GoogleMobileAds.Api {
+    /// <summary>
+    /// Carries the failure message for an ad that did not load.
+    /// </summary>
+    public class AdFailedToLoadEventArgs : EventArgs {
+        public string Message {
+            get; set;
+        }
+    }
+}

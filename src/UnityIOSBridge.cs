@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The class has no members, so it carries no behaviour.
+/// </summary>
+public class UnityIOSBridge 
+{
+}
