@@ -67,7 +67,7 @@ public class AudioSystem : MonoBehaviour {
 		}
 	}
 
-	public void PlayVoice (string file_name, float vol) {
+	public void PlayVoice (string file_name, float vol = 1f) {
 		if (!GameDataController.getInstance._playerSetting.isSoundFxEnabled) {
 			return;
 		}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SkullBuster;
 
 /// <summary>
 /// Class delegate for configuration checkpoint.

@@ -166,7 +166,7 @@ public class MoreGame : Base
     }
 
     //Called when close moregame screen
-    public void Hide(RectTransform button)
+    public void Hide(RectTransform button = null)
     {
         if (!isAllow)
         {

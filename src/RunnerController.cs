@@ -5,7 +5,10 @@ using System.Collections.Generic;
 public enum MOVESTATUS
 {
     FORWARD = 0,
-    WAIT = 1
+    RUN = FORWARD,
+    WAIT = 1,
+    JETPACK = 2,
+    FLAPPY = 3
 }
 
 public class RunnerController : MonoBehaviour {

@@ -1,4 +1,3 @@
-using Fenvivan.iap;
 using UnityEngine;
 namespace Fenvivan.Language
 {
@@ -27,7 +26,7 @@ namespace Fenvivan.Language
 
             LanguageWord = new ELVOVEXGameLanguageWord(current_language);
             // Any language other than ENGLISH maps to French for MoreGame.
-            MoreGame.changeLanguage = current_language == LanguageType.ENGLISH ? MoreGame.ChageLanguage.English : MoreGame.ChageLanguage.French;
+            MoreGame.changeLanguage = current_language == LanguageType.ENGLISH ? MoreGame.ChageLanguage.ENG : MoreGame.ChageLanguage.FR;
         }
 
         public void ChangeLanguage(LanguageType language)
@@ -37,7 +36,7 @@ namespace Fenvivan.Language
             {
                 current_language = language;
                 LanguageWord = new ELVOVEXGameLanguageWord(language);
-                MoreGame.changeLanguage = language == LanguageType.ENGLISH ? MoreGame.ChageLanguage.English : MoreGame.ChageLanguage.French;
+                MoreGame.changeLanguage = language == LanguageType.ENGLISH ? MoreGame.ChageLanguage.ENG : MoreGame.ChageLanguage.FR;
             }
         }
     }

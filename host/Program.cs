@@ -1,0 +1,124 @@
+// The start program: does the Unity player's part for this game. It loads the scene (Scene.Load), runs the player
+// loop and answers typed commands, one a line: wait S, tap, hold S, press NAME, back, hit NAME, show, quit.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	const float FrameTime = 1f / 60f;
+
+	public static void Main()
+	{
+		Scene.Load();
+		Run(0.1f);
+		string line;
+		while (!Application.isQuitting && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2);
+			if (words[0].Length == 0) continue;
+			string arg = words.Length > 1 ? words[1].Trim() : "";
+			string answer = Command(words[0], arg);
+			if (answer == null) break;
+			Console.WriteLine(answer);
+		}
+	}
+
+	/// <summary>Runs one typed command and returns what it answers (null for quit).</summary>
+	public static string Command(string verb, string arg)
+	{
+		switch (verb)
+		{
+		case "wait":
+			Run(float.Parse(arg, CultureInfo.InvariantCulture));
+			return "ok";
+		case "tap":
+			Touch(0f);
+			return "ok";
+		case "hold":
+			Touch(float.Parse(arg, CultureInfo.InvariantCulture));
+			return "ok";
+		case "press":
+			return Press(arg);
+		case "back":
+			Input.PressKey(KeyCode.Escape);
+			Run(FrameTime);
+			return "ok";
+		case "hit":
+			return Hit(arg);
+		case "show":
+			return Show();
+		case "quit":
+			return null;
+		}
+		return "unknown command: " + verb;
+	}
+
+	/// <summary>Runs the player loop for the given game time at 60 frames a second.</summary>
+	public static void Run(float seconds)
+	{
+		for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / FrameTime)); i++) PlayerLoop.Frame(FrameTime);
+	}
+
+	static void Touch(float seconds)
+	{
+		Vector2 at = new Vector2(Screen.width / 2f, Screen.height / 2f);
+		Input.SetTouch(at, TouchPhase.Began);
+		PlayerLoop.Frame(FrameTime);
+		for (float t = FrameTime; t < seconds; t += FrameTime)
+		{
+			Input.SetTouch(at, TouchPhase.Stationary);
+			PlayerLoop.Frame(FrameTime);
+		}
+		Input.SetTouch(at, TouchPhase.Ended);
+		PlayerLoop.Frame(FrameTime);
+	}
+
+	/// <summary>Answers the open dialog with the label, else clicks the active button of that name.</summary>
+	static string Press(string name)
+	{
+		if (DialogManager.Instance.Current != null)
+		{
+			if (!DialogManager.Instance.Answer(name)) return "no such choice: " + name;
+			Run(FrameTime);
+			return "ok";
+		}
+		Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.isActiveAndEnabled);
+		if (button == null) return "no active button: " + name;
+		button.onClick.Invoke();
+		Run(FrameTime);
+		return "ok";
+	}
+
+	/// <summary>The engine's contact between the character and the active object of that name nearest to it.</summary>
+	static string Hit(string name)
+	{
+		GameObject character = Scene.manager.GetCharacter();
+		Transform target = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name)
+			.OrderBy(t => Math.Abs(t.position.x - character.transform.position.x)).FirstOrDefault();
+		if (target == null) return "no active object: " + name;
+		Collider2D collider = target.GetComponent<Collider2D>();
+		PlayerLoop.Contact(character, target.gameObject, collider == null || collider.isTrigger);
+		Run(FrameTime);
+		return "ok";
+	}
+
+	/// <summary>The active screens with the texts and buttons shown on them, and the open dialog.</summary>
+	public static string Show()
+	{
+		System.Text.StringBuilder s = new System.Text.StringBuilder();
+		foreach (GameObject layer in new[] { Scene.layerSplash, Scene.layerHome, Scene.layerLevelSelection, Scene.layerPlayGround, Scene.layerOption })
+		{
+			if (layer == null || !layer.activeInHierarchy) continue;
+			s.AppendLine("[" + layer.name + "]");
+			foreach (Text t in layer.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
+				s.AppendLine("  " + t.name + ": " + t.text);
+			foreach (Button b in layer.GetComponentsInChildren<Button>().Where(b => b.isActiveAndEnabled))
+				s.AppendLine("  (button) " + b.name);
+		}
+		if (DialogManager.Instance.Current != null) s.AppendLine("[dialog] " + DialogManager.Instance.Current);
+		return s.ToString().TrimEnd();
+	}
+}

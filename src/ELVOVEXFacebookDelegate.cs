@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback of the ELVOVEXFacebookService requests.
+/// </summary>
+public delegate void ELVOVEXFacebookDelegate(ELVOVEXFacebookResult result);
