@@ -486,6 +486,7 @@ namespace UnityEngine
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+			if (value is UnityEngine.Events.UnityEvent e) return e.Copy(target => Remap(target, map));
 			if (value is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
 			{
 				Array copy = (Array)a.Clone();

@@ -22,6 +22,18 @@ namespace UnityEngine.Events
 		{
 			foreach (UnityAction call in listeners.ToArray()) call();
 		}
+
+		/// <summary>The copy an Instantiate makes: a listener on an object of the copied hierarchy calls its copy.</summary>
+		internal UnityEvent Copy(System.Func<object, object> remap)
+		{
+			UnityEvent copy = (UnityEvent)System.Activator.CreateInstance(GetType());
+			foreach (UnityAction call in listeners)
+			{
+				object target = remap(call.Target);
+				copy.listeners.Add(target == call.Target ? call : (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), target, call.Method));
+			}
+			return copy;
+		}
 	}
 
 	/// <summary>A list of listeners taking one argument, called in the order they were added.</summary>
