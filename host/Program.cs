@@ -35,7 +35,7 @@ public static class Program
 			Run(float.Parse(arg, CultureInfo.InvariantCulture));
 			return "ok";
 		case "tap":
-			Touch(0f);
+			Touch(0.1f);
 			return "ok";
 		case "hold":
 			Touch(float.Parse(arg, CultureInfo.InvariantCulture));

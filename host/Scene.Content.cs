@@ -65,7 +65,7 @@ public static partial class Scene
 		Add<Rigidbody2D>(ninja).gravityScale = 0f;
 		// The body's origin stands 0.3 above the ground it runs on (the code places it 0.3-0.35 above a platform point).
 		Add<BoxCollider2D>(ninja).size = new Vector2(0.5f, 0.6f);
-		Add<SkeletonAnimation>(Obj("Skeleton", ninja.transform));
+		Add<SkeletonAnimation>(Obj("Ninja", ninja.transform));
 		GameObject detector = Obj("GroundDetector", ninja.transform);
 		detector.transform.localPosition = new Vector3(0f, -0.1f, 0f);
 		runner._groundDetector = detector;

@@ -51,6 +51,6 @@ public static partial class Scene
 		item.level = level;
 		item._button = button;
 		item._img = button.GetComponent<Image>();
-		item._label = Text("Label", button.transform, level.ToString());
+		item._label = Text("Level" + level + "Label", button.transform, level.ToString());
 	}
 }

@@ -13,7 +13,7 @@ public static partial class Scene
 	/// <summary>The playground's images and sprite renderers that get their sprites by object name from the terrain bundle.</summary>
 	static readonly string[] playgroundArt =
 	{
-		"Coin", "Star", "idle_gem", "gradient", "mountain1", "mountain2", "mountain3", "mountain4", "mountain5",
+		"Coin", "Star", "idle_gem", "mountain1", "mountain2", "mountain3", "mountain4", "mountain5",
 		"hill1", "hill2", "hill3", "hill4", "hill5", "Pause", "CoinStock", "Bar", "Idle",
 		"WinShadow", "WinDialog", "WinStar1", "WinStar2", "WinStar3", "ContinueBoard", "WaitingProgress"
 	};

@@ -499,6 +499,8 @@ namespace UnityEngine
 				foreach (object item in list) copy.Add(Remap(item, map));
 				return copy;
 			}
+			if (value is IEnumerable && value.GetType().IsGenericType && value.GetType().Namespace == "System.Collections.Generic")
+				return Activator.CreateInstance(value.GetType(), value);
 			return value;
 		}
 	}

@@ -33,7 +33,7 @@ public sealed class Play : IDisposable
 	public void Start()
 	{
 		Scene.Load();
-		Program.Run(5f);
+		Program.Run(7f);
 	}
 
 	public string Do(string command)

@@ -1,0 +1,77 @@
+using UnityEngine;
+using Xunit;
+
+public class PlayTests
+{
+	static Play StartLevel(int level)
+	{
+		Play play = new Play();
+		play.Start();
+		play.Do("press Play");
+		play.Do("press Level" + level);
+		return play;
+	}
+
+	[Fact]
+	public void ChoosingALevelOnTheMapLaysItsPlatformsAndRunsAfterTheCountdown()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Play");
+		Assert.True(Scene.layerLevelSelection.activeSelf);
+		Assert.Contains("Coins: 0", Program.Show());
+		play.Do("press Level2");
+		Assert.Equal(2, Scene.manager.currentLevel[0]);
+		Assert.Contains(Scene.manager._levelControl.platformsContent, p => p.name.StartsWith("Level2_A"));
+		Assert.DoesNotContain(Scene.manager._levelControl.platformsContent, p => p.name.StartsWith("Level1_A"));
+		Assert.True(Scene.layerPlayGround.activeSelf && !Scene.layerLevelSelection.activeSelf);
+		Program.Run(5f);
+		Assert.True(Scene.manager._t_totalDistance > 0f);
+	}
+
+	[Fact]
+	public void BackOnTheMapReturnsHome()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Play");
+		play.Do("back");
+		Assert.True(Scene.layerHome.activeSelf);
+		Assert.False(Scene.layerLevelSelection.activeSelf);
+	}
+
+	[Fact]
+	public void TheRunnerRunsJumpsLandsCollectsAndPauses()
+	{
+		using Play play = StartLevel(1);
+		Program.Run(4f);
+		float distance = Scene.manager._t_totalDistance;
+		Program.Run(0.5f);
+		Assert.True(Scene.manager._t_totalDistance > distance);
+
+		Transform runner = Scene.manager.GetCharacter().transform;
+		float ground = runner.position.y;
+		play.Do("tap");
+		Assert.True(runner.position.y > ground + 0.5f);
+		Program.Run(1.5f);
+		Assert.InRange(runner.position.y, ground - 0.1f, ground + 0.1f);
+
+		int coins = Scene.hud.tempCoinCollected;
+		play.Do("hit Coin");
+		Program.Run(1.5f);
+		Assert.True(Scene.hud.tempCoinCollected > coins);
+		Assert.Contains("CoinText: " + Scene.hud.tempCoinCollected, Program.Show());
+
+		play.Do("hit Check_Point1");
+		Assert.Equal(1, Scene.manager.CheckPoint_Index);
+		Assert.True(Scene.manager.IsAvailableRestart);
+
+		play.Do("press Pause");
+		distance = Scene.manager._t_totalDistance;
+		Program.Run(1f);
+		Assert.Equal(distance, Scene.manager._t_totalDistance);
+		play.Do("press Pause");
+		Program.Run(1f);
+		Assert.True(Scene.manager._t_totalDistance > distance);
+	}
+}
