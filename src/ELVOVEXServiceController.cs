@@ -89,6 +89,7 @@ public class ELVOVEXServiceController : MonoBehaviour
 		facebookService = new ELVOVEXFacebookService ();
 		facebookService.InitializeFacebook ();
         AdsManager.Instance();
+        LevelsMap.LevelCompleted += OnLevelCompleted;
         LocalNotificationAndriod.ClearNotification();
         Debug.Log("Clear Notification");
     }
@@ -196,6 +197,22 @@ public class ELVOVEXServiceController : MonoBehaviour
 		flurryService.LogEvent (ELVOVEXFlurryService.Restore_fail);
 		if (onRestoreFail != null) {
 			onRestoreFail ();
+		}
+	}
+	/// <summary>
+	/// Records a level the map completed in the player data: its record, its stars and the last level completed.
+	/// </summary>
+	void OnLevelCompleted(int number, byte stars){
+		PlayerData data = GameDataController.getInstance._playerData;
+		Level record = data.level.Find (l => l.levelNumber == number);
+		if (record == null) {
+			record = new Level (number);
+			data.level.Add (record);
+		}
+		record.isCompleted = true;
+		record.starCollection = stars;
+		if (data.lastLevelCompleted < number) {
+			data.lastLevelCompleted = number;
 		}
 	}
 	public void OnResetData(){

@@ -10,8 +10,12 @@ public class PlayerData
 {
 	public PlayerData()
 	{
-		// Initialize level data
+		// Initialize level data: a fresh game holds every level's record, locked and unscored
 		level = new List<Level>();
+		for (int i = 0; i < 29; i++)
+		{
+			level.Add(new Level(i + 1));
+		}
 		levelMarathon = new List<LevelMarathon>();
 	}
 

@@ -27,6 +27,7 @@ public sealed class Play : IDisposable
 			if (!f.IsLiteral && !f.IsInitOnly && (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.FieldType.Assembly == game && f.FieldType.IsClass))
 				f.SetValue(null, null);
 		DialogManager.Instance.Clear();
+		Assets.Plugins.SmartLevelsMap.Scripts.LevelsMap.ClearStars();
 	}
 
 	/// <summary>Loads the start program's scene and runs it until the splash has opened home.</summary>

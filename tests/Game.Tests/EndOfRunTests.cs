@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+public class EndOfRunTests
+{
+	[Fact]
+	public void ADeathShowsTheContinueScreenAndAVideoContinuesFromTheCheckpoint()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Play");
+		play.Do("press Level2");
+		Program.Run(4f);
+		Program.Run(4f);
+		RunnerController runner = Scene.manager.GetCharacter().GetComponent<RunnerController>();
+		Assert.False(runner._isAlive);
+		Assert.Contains("Percent: 45%", Program.Show());
+		Assert.Equal(45, GameDataController.getInstance._playerData.level[1].percentCompleted);
+
+		play.Do("press Continue");
+		Program.Run(1f);
+		Assert.True(runner._isAlive);
+		Assert.InRange(Scene.manager._t_totalDistance, 10f, 12f);
+	}
+
+	[Fact]
+	public void FinishingALevelShowsTheWinScreenAndRecordsTheLevel()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Play");
+		play.Do("press Level1");
+		Program.Run(4f);
+		play.Do("hit Star");
+		Program.Run(14f);
+		string shown = Program.Show();
+		Assert.Contains("ScoreTens: 8", shown);
+		Assert.Contains("ScoreUnits: 0", shown);
+
+		Storage.SaveAllToLocal();
+		play.Restart();
+		Storage.LoadAllFromLocal();
+		PlayerData data = GameDataController.getInstance._playerData;
+		Assert.True(data.level[0].isCompleted);
+		Assert.Equal(1, data.level[0].starCollection);
+		Assert.Equal(1, data.lastLevelCompleted);
+	}
+}
