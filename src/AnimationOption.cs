@@ -31,7 +31,7 @@ public class AnimationOption : MonoBehaviour
 		LeanTween.move (Shop, Vector2.zero, 1f).setEase (LeanTweenType.easeOutElastic);
 	}
 	public void HideShop(){
-        LeanTween.move(Setting, new Vector2(-_canvasHeight, 0), 1f).setEase(LeanTweenType.easeInElastic).setOnComplete(() =>
+        LeanTween.move(Shop, new Vector2(-_canvasHeight, 0), 1f).setEase(LeanTweenType.easeInElastic).setOnComplete(() =>
         {
             Shop.SetActive(false);
         });

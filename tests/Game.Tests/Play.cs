@@ -27,6 +27,9 @@ public sealed class Play : IDisposable
 			if (!f.IsLiteral && !f.IsInitOnly && (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.FieldType.Assembly == game && f.FieldType.IsClass))
 				f.SetValue(null, null);
 		DialogManager.Instance.Clear();
+		Soomla.Store.StoreInventory.ResetForTest();
+		Prime31.PlayGameServices.ResetForTest();
+		Batch.BatchPlugin.ResetForTest();
 		Assets.Plugins.SmartLevelsMap.Scripts.LevelsMap.ClearStars();
 	}
 

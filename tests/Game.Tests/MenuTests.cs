@@ -1,0 +1,52 @@
+using Soomla.Store;
+using Xunit;
+
+public class MenuTests
+{
+	[Fact]
+	public void SettingsSwitchMusicLanguageAndSpeed()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Settings");
+		Program.Run(2f);
+		float ratio = Scene.manager.GetLandMoveRatio();
+		play.Do("press Speed");
+		Program.Run(1f);
+		Assert.NotEqual(ratio, Scene.manager.GetLandMoveRatio());
+		play.Do("press Speed");
+		Program.Run(1f);
+		Assert.Equal(ratio, Scene.manager.GetLandMoveRatio());
+
+		play.Do("press Music");
+		Program.Run(1f);
+		Assert.Contains("MusicState: OFF", Program.Show());
+		play.Do("press Language");
+		Program.Run(1f);
+		play.Do("press French");
+		Program.Run(2f);
+		Assert.Contains("ContactText: Besoin d'aide?", Program.Show());
+
+		Storage.SaveSetting();
+		play.Restart();
+		Storage.LoadSetting();
+		Assert.False(GameDataController.getInstance._playerSetting.isSoundEnabled);
+	}
+
+	[Fact]
+	public void RemoveAdsFailsUnpaidAndRemovesAdsWhenOwned()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press RemoveAds");
+		Program.Run(1f);
+		Assert.False(GameDataController.getInstance._playerSetting.isNoAds);
+		Assert.Contains("(button) RemoveAds", Program.Show());
+
+		StoreInventory.SetOwnedForTest("com.fenvivan.runner.remove_ads");
+		play.Do("press RemoveAds");
+		Program.Run(1f);
+		Assert.True(GameDataController.getInstance._playerSetting.isNoAds);
+		Assert.DoesNotContain("(button) RemoveAds", Program.Show());
+	}
+}
