@@ -50,3 +50,24 @@ public class MenuTests
 		Assert.DoesNotContain("(button) RemoveAds", Program.Show());
 	}
 }
+
+public class MoreGamesTests
+{
+	[Fact]
+	public void MoreGamesListsTheServersGamesAndOpensTheStoreLink()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press MoreGames");
+		Program.Run(3f);
+		string shown = Program.Show();
+		Assert.Contains("GameText: Play Game One, the jumping adventure!", shown);
+		Assert.Contains("GameText: Try Game Two, the racing puzzle!", shown);
+		Assert.True(System.IO.File.Exists(System.IO.Path.Combine(play.DataDir, "MG")));
+		play.Do("press Game");
+		Assert.Contains("https://play.google.com/store/apps/details?id=com.example.gameone", UnityEngine.Application.OpenedUrls);
+		play.Do("back");
+		Program.Run(1f);
+		Assert.DoesNotContain("GameText", Program.Show());
+	}
+}
