@@ -30,6 +30,7 @@ public sealed class Play : IDisposable
 		Soomla.Store.StoreInventory.ResetForTest();
 		Prime31.PlayGameServices.ResetForTest();
 		Batch.BatchPlugin.ResetForTest();
+		Facebook.Unity.FB.SetTestUser(null);
 		Assets.Plugins.SmartLevelsMap.Scripts.LevelsMap.ClearStars();
 	}
 

@@ -129,6 +129,7 @@ namespace Fenvivan.Facebook
 		{
 			ShowHandle(true);
 				
+			facebookService.PerformPostScore();
 			facebookService.PerformFetchUserFriendsScore(PerformComplete);
 		}
 
