@@ -118,6 +118,13 @@ public static class Program
 			foreach (Button b in layer.GetComponentsInChildren<Button>().Where(b => b.isActiveAndEnabled))
 				s.AppendLine("  (button) " + b.name);
 		}
+		foreach (MonoBehaviour ad in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m is ActionInterstitial || m is ActionBanner))
+		{
+			s.AppendLine("[" + (ad is ActionBanner ? "banner" : "interstitial") + "]");
+			foreach (Text t in ad.GetComponentsInChildren<Text>().Where(t => !string.IsNullOrEmpty(t.text))) s.AppendLine("  " + t.name + ": " + t.text);
+			foreach (Button b in ad.GetComponentsInChildren<Button>().Where(b => b.isActiveAndEnabled)) s.AppendLine("  (button) " + b.name);
+		}
+		if (MoPub.AnyBannerShown) s.AppendLine("[banner] MoPub");
 		if (DialogManager.Instance.Current != null) s.AppendLine("[dialog] " + DialogManager.Instance.Current);
 		return s.ToString().TrimEnd();
 	}

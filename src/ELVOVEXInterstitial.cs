@@ -148,7 +148,7 @@ public class ELVOVEXInterstitial : MonoBehaviour
 			RectTransform[] buttonItems = ContentPanel.lst_Button.ToArray ();
 			collection.buttonitem = new ButtonItem[buttonItems.Length];
 			for (int i = 0; i < buttonItems.Length; i++) {
-				collection.buttonitem [i] = buttonItems [i].gameObject.GetComponent<ButtonItem> ();
+				collection.buttonitem [i] = SaveLoad.collection.Find (item => item.button_store_url == buttonItems [i].GetComponent<ButtonEvent> ().storeURL);
 				Debug.Log (collection.buttonitem [i].button_name);
 			}
 		} else {

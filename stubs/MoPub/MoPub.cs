@@ -27,6 +27,19 @@ public static class MoPub
 	static readonly HashSet<string> loadedInterstitials = new HashSet<string>();
 
 	/// <summary>What the banner of an ad unit is now: none made (or it failed to load), hidden, shown or destroyed.</summary>
+	/// <summary>How many interstitials were shown (for the start program's show and the tests).</summary>
+	public static int InterstitialsShown { get; private set; }
+
+	/// <summary>Whether any banner is shown now.</summary>
+	public static bool AnyBannerShown { get { return banners.ContainsValue(MoPubBannerState.Shown); } }
+
+	/// <summary>Forgets every banner and loaded interstitial (a test's fresh device).</summary>
+	public static void ResetForTest()
+	{
+		banners.Clear();
+		loadedInterstitials.Clear();
+	}
+
 	public static MoPubBannerState BannerState(string adUnitId)
 	{
 		MoPubBannerState state;
@@ -90,6 +103,7 @@ public static class MoPub
 			MoPubManager.RaiseInterstitialFailed("no interstitial loaded for " + adUnitId);
 			return;
 		}
+		InterstitialsShown++;
 		Debug.Log("MoPub: interstitial " + adUnitId + " shown");
 		Debug.Log("MoPub: interstitial " + adUnitId + " dismissed");
 		MoPubManager.RaiseInterstitialDismissed(adUnitId);

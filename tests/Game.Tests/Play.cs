@@ -31,6 +31,7 @@ public sealed class Play : IDisposable
 		Prime31.PlayGameServices.ResetForTest();
 		Batch.BatchPlugin.ResetForTest();
 		Facebook.Unity.FB.SetTestUser(null);
+		MoPub.ResetForTest();
 		Assets.Plugins.SmartLevelsMap.Scripts.LevelsMap.ClearStars();
 	}
 
