@@ -2,11 +2,21 @@ using Xunit;
 
 public class AdsTests
 {
-	static void ToTheMapAndBack(Play play)
+	/// <summary>Goes to the map and back home; returns whether an interstitial (MoPub's or the in-house one, then
+	/// closed) showed on the way.</summary>
+	static bool ToTheMapAndBack(Play play)
 	{
+		int mopub = MoPub.InterstitialsShown;
 		play.Do("press Play");
 		play.Do("back");
 		Program.Run(1f);
+		bool inHouse = UnityEngine.Object.FindObjectOfType<ActionInterstitial>() != null;
+		if (inHouse)
+		{
+			play.Do("press CloseInterstitial");
+			Program.Run(1f);
+		}
+		return inHouse || MoPub.InterstitialsShown > mopub;
 	}
 
 	[Fact]
@@ -14,15 +24,11 @@ public class AdsTests
 	{
 		using Play play = new Play();
 		play.Start();
-		int shown = MoPub.InterstitialsShown;
-		ToTheMapAndBack(play);
-		Assert.Equal(shown, MoPub.InterstitialsShown);
-		ToTheMapAndBack(play);
-		Assert.Equal(shown + 1, MoPub.InterstitialsShown);
-		ToTheMapAndBack(play);
-		Assert.Equal(shown + 1, MoPub.InterstitialsShown);
-		ToTheMapAndBack(play);
-		Assert.Equal(shown + 2, MoPub.InterstitialsShown);
+		Assert.False(ToTheMapAndBack(play));
+		Assert.True(ToTheMapAndBack(play));
+		Assert.False(ToTheMapAndBack(play));
+		Assert.True(ToTheMapAndBack(play));
+		Assert.True(Scene.layerHome.activeSelf);
 	}
 
 	[Fact]

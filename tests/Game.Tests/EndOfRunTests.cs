@@ -36,6 +36,7 @@ public class EndOfRunTests
 		string shown = Program.Show();
 		Assert.Contains("ScoreTens: 8", shown);
 		Assert.Contains("ScoreUnits: 0", shown);
+		Assert.Contains(GameConstant.ARRAY_KEY_ACHIEVEMENT_UNLOCK_LEVEL[0], Prime31.PlayGameServices.UnlockedAchievements);
 
 		Storage.SaveAllToLocal();
 		play.Restart();

@@ -26,6 +26,8 @@ public sealed class Play : IDisposable
 		foreach (FieldInfo f in game.GetTypes().Where(t => !t.IsGenericTypeDefinition).SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
 			if (!f.IsLiteral && !f.IsInitOnly && (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.FieldType.Assembly == game && f.FieldType.IsClass))
 				f.SetValue(null, null);
+			else if (!f.IsLiteral && f.GetValue(null) is System.Collections.IList list && !list.IsFixedSize)
+				list.Clear();
 		DialogManager.Instance.Clear();
 		Soomla.Store.StoreInventory.ResetForTest();
 		Prime31.PlayGameServices.ResetForTest();
