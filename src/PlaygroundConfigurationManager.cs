@@ -739,6 +739,13 @@ public class PlaygroundConfigurationManager : MonoBehaviour
 	}
 
 	public void InstanceLevel (){
+		// A level listed with a tutorial plays it first while its record and the setting keep it on.
+		PlayerData data = GameDataController.getInstance._playerData;
+		if (GameDataController.getInstance._playerSetting.isTutorialEnable && Array.IndexOf (GameConstant.LevelWithTutorial, currentLevel [0]) >= 0
+			&& data.level [currentLevel [0] - 1].isEnableTutorial) {
+			InstanceTutorialLevel ();
+			return;
+		}
 		platformMode = PLATFORM_MODE.STATIC;			//set mode to static
 		// The temp size is reset too, so a later ZOOM.IN does not restore a size from the previous
 		// level.

@@ -38,7 +38,7 @@ public class AdsTests
 		play.Start();
 		Assert.False(MoPub.AnyBannerShown);
 		play.Do("press Play");
-		play.Do("press Level1");
+		play.Do("press Level2");
 		Program.Run(2f);
 		Assert.True(MoPub.AnyBannerShown);
 
@@ -46,7 +46,7 @@ public class AdsTests
 		noAds.Start();
 		GameDataController.getInstance._playerSetting.isNoAds = true;
 		noAds.Do("press Play");
-		noAds.Do("press Level1");
+		noAds.Do("press Level2");
 		Program.Run(2f);
 		Assert.False(MoPub.AnyBannerShown);
 	}

@@ -28,6 +28,7 @@ public class EndOfRunTests
 	{
 		using Play play = new Play();
 		play.Start();
+		GameDataController.getInstance._playerSetting.isTutorialEnable = false;
 		play.Do("press Play");
 		play.Do("press Level1");
 		Program.Run(4f);

@@ -7,6 +7,7 @@ public class PlayTests
 	{
 		Play play = new Play();
 		play.Start();
+		GameDataController.getInstance._playerSetting.isTutorialEnable = false;
 		play.Do("press Play");
 		play.Do("press Level" + level);
 		return play;
@@ -38,6 +39,28 @@ public class PlayTests
 		play.Do("back");
 		Assert.True(Scene.layerHome.activeSelf);
 		Assert.False(Scene.layerLevelSelection.activeSelf);
+	}
+
+	[Fact]
+	public void WithTheSettingOnLevelOneStartsAsATutorialThatWaitsForATap()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Play");
+		play.Do("press Level1");
+		Assert.Equal(LevelState.TUTORIAL, Scene.manager._levelControl.getCurrentLevelState);
+		Program.Run(4f);
+		Assert.True(Scene.manager._isPaused);
+		Assert.Contains("TutorialText: Tap to jump", Program.Show());
+		Program.Run(1f);
+		Assert.True(Scene.manager._isPaused);
+		play.Do("tap");
+		Program.Run(1f);
+		Assert.False(Scene.manager._isPaused);
+		Assert.DoesNotContain("TutorialText", Program.Show());
+
+		using Play off = StartLevel(1);
+		Assert.Equal(LevelState.NORMAL, Scene.manager._levelControl.getCurrentLevelState);
 	}
 
 	[Fact]
