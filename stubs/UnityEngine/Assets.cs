@@ -34,14 +34,6 @@ namespace UnityEngine
 		{
 		}
 
-		// New size, as after loading another image.
-		public bool Reinitialize(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-			return true;
-		}
-
 		// Takes the size from a PNG's header; false (size unchanged) for bytes that are not a PNG.
 		public bool LoadImage(byte[] data)
 		{
@@ -205,12 +197,6 @@ namespace UnityEngine
 		}
 
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
-
-		public Color GetColor(string propertyName)
-		{
-			Color c;
-			return colors.TryGetValue(propertyName, out c) ? c : new Color(0f, 0f, 0f, 0f);
-		}
 	}
 
 	// Like Unity's: the fields only (public ones and those marked [SerializeField], not [NonSerialized]),

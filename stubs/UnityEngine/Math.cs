@@ -240,15 +240,11 @@ namespace UnityEngine
 		{
 			return value < min ? min : value > max ? max : value;
 		}
+
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
 		// t is clamped to [0, 1].
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
-		}
 
 		// A critically damped spring over the frame's Time.deltaTime.
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
@@ -364,8 +360,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 
 		// In [min, max), max excluded; min when they are equal; in (max, min] when reversed.
 		public static int Range(int min, int max)
