@@ -142,7 +142,7 @@ public class ELVOVEXInterstitial : MonoBehaviour
 			collection = new ButtonCollection ();
 		}
 
-		// Prefers the buttons on screen, each expected to carry a ButtonItem; otherwise copies
+		// Prefers the buttons on screen, each matched to its saved item by its store link; otherwise copies
 		// SaveLoad.collection.
 		if (ContentPanel.lst_Button.Count > 0) {
 			RectTransform[] buttonItems = ContentPanel.lst_Button.ToArray ();
