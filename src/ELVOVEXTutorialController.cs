@@ -1,7 +1,5 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
-using Fenvivan.Language;
 
 /// <summary>
 /// Shows one tutorial step at a time: the run pauses, the step's text shows, and GameController
@@ -21,7 +19,7 @@ public class ELVOVEXTutorialController : MonoBehaviour {
 			return;
 		}
 
-		_tutorialText.text = GetMessage(state.message);
+		_tutorialText.text = state.message;
 		_tutorialPanel.SetActive(true);
 
 		gameManager.PauseGame();
@@ -55,17 +53,4 @@ public class ELVOVEXTutorialController : MonoBehaviour {
 		}
 	}
 	#endregion Tutorial
-
-	string GetMessage(string message)
-	{
-		if (string.IsNullOrEmpty(message)) {
-			return string.Empty;
-		}
-		ELVOVEXGameLanguageWord word = ELVOVEXServiceController.getInstance != null ? ELVOVEXServiceController.getInstance.LanguageWord : null;
-		FieldInfo field = typeof(ELVOVEXGameLanguageWord).GetField(message);
-		if (word != null && field != null && field.FieldType == typeof(string)) {
-			return (string)field.GetValue(word);
-		}
-		return message;
-	}
 }

@@ -11,8 +11,7 @@ public class ELVOVEXTutorialState : MonoBehaviour {
 	public TutorialType tutorialType;
 
 	/// <summary>
-	/// The name of the step's text in ELVOVEXGameLanguageWord (tutorial_jump_step1,
-	/// tutorial_idle_step1, ...); any other text is shown as written.
+	/// The step's text, shown while the step waits.
 	/// </summary>
 	public string message;
 }

@@ -34,9 +34,6 @@ namespace Facebook.Unity
 
 		public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
 
-		/// <summary>How many times the game logged an app activation.</summary>
-		public static int ActivateAppCount { get; private set; }
-
 		/// <summary>
 		/// Names the Facebook account on the device ("id:name", null for nobody) and its friends who play
 		/// ("id:name:score,..."), in place of FB_USER and FB_FRIENDS. Logs out and forgets the scores posted so far.
@@ -83,7 +80,6 @@ namespace Facebook.Unity
 
 		public static void ActivateApp()
 		{
-			ActivateAppCount++;
 			Debug.Log("Facebook: app activation logged");
 		}
 
@@ -100,12 +96,9 @@ namespace Facebook.Unity
 		/// <summary>The device's account, if any, grants what is asked on top of what it granted before; with none the dialog is cancelled.</summary>
 		static void LogIn(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			EnsureLoaded();
-			FacebookResult result;
-			if (!IsInitialized) result = FacebookResult.Failure("FB.Init() has not been called");
-			else if (Offline) result = FacebookResult.Failure("Network error: the Facebook server cannot be reached");
-			else if (user == null) result = FacebookResult.Cancel();
-			else
+			FacebookResult result = Unavailable();
+			if (result == null && user == null) result = FacebookResult.Cancel();
+			else if (result == null)
 			{
 				AccessToken old = AccessToken.CurrentAccessToken;
 				List<string> granted = old != null && old.UserId == user.Id ? old.Permissions.ToList() : new List<string>();
@@ -132,9 +125,8 @@ namespace Facebook.Unity
 
 		static FacebookResult Graph(string query, HttpMethod method, IDictionary<string, string> formData)
 		{
-			EnsureLoaded();
-			if (!IsInitialized) return FacebookResult.Failure("FB.Init() has not been called");
-			if (Offline) return FacebookResult.Failure("Network error: the Facebook server cannot be reached");
+			FacebookResult unavailable = Unavailable();
+			if (unavailable != null) return unavailable;
 			AccessToken token = AccessToken.CurrentAccessToken;
 			if (token == null || user == null || token.UserId != user.Id)
 				return FacebookResult.Failure("An active access token must be used to query information about the current user.");
@@ -180,6 +172,15 @@ namespace Facebook.Unity
 			return FacebookResult.Failure("Unsupported " + method + " request: " + query);
 		}
 
+		/// <summary>The failure every request meets before FB.Init or offline; null when the service can be reached.</summary>
+		static FacebookResult Unavailable()
+		{
+			EnsureLoaded();
+			if (!IsInitialized) return FacebookResult.Failure("FB.Init() has not been called");
+			if (Offline) return FacebookResult.Failure("Network error: the Facebook server cannot be reached");
+			return null;
+		}
+
 		static Dictionary<string, object> ScoreEntry(Account a)
 		{
 			return new Dictionary<string, object>
@@ -192,12 +193,9 @@ namespace Facebook.Unity
 		/// <summary>The device's account shares the link; with none the share dialog is cancelled.</summary>
 		public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback)
 		{
-			EnsureLoaded();
-			FacebookResult result;
-			if (!IsInitialized) result = FacebookResult.Failure("FB.Init() has not been called");
-			else if (Offline) result = FacebookResult.Failure("Network error: the Facebook server cannot be reached");
-			else if (user == null) result = FacebookResult.Cancel();
-			else
+			FacebookResult result = Unavailable();
+			if (result == null && user == null) result = FacebookResult.Cancel();
+			else if (result == null)
 			{
 				shareCount++;
 				Debug.Log("Facebook: " + user.Name + " shared " + contentURL + " (" + contentTitle + ")");
