@@ -1,5 +1,7 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using Fenvivan.Language;
 
 /// <summary>
 /// Shows one tutorial step at a time: the run pauses, the step's text shows, and GameController
@@ -19,7 +21,7 @@ public class ELVOVEXTutorialController : MonoBehaviour {
 			return;
 		}
 
-		_tutorialText.text = state.message;
+		_tutorialText.text = GetMessage(state.message);
 		_tutorialPanel.SetActive(true);
 
 		gameManager.PauseGame();
@@ -53,4 +55,17 @@ public class ELVOVEXTutorialController : MonoBehaviour {
 		}
 	}
 	#endregion Tutorial
+
+	string GetMessage(string message)
+	{
+		if (string.IsNullOrEmpty(message)) {
+			return string.Empty;
+		}
+		ELVOVEXGameLanguageWord word = ELVOVEXServiceController.getInstance != null ? ELVOVEXServiceController.getInstance.LanguageWord : null;
+		FieldInfo field = typeof(ELVOVEXGameLanguageWord).GetField(message);
+		if (word != null && field != null && field.FieldType == typeof(string)) {
+			return (string)field.GetValue(word);
+		}
+		return message;
+	}
 }

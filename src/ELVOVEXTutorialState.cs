@@ -11,7 +11,8 @@ public class ELVOVEXTutorialState : MonoBehaviour {
 	public TutorialType tutorialType;
 
 	/// <summary>
-	/// The step's text, shown while the step waits.
+	/// The name of the step's text in ELVOVEXGameLanguageWord (tutorial_jump_step1,
+	/// tutorial_idle_step1, ...); any other text is shown as written.
 	/// </summary>
 	public string message;
 }
