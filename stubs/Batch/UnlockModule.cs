@@ -14,7 +14,7 @@ namespace Batch
 		readonly List<Action> pending = new List<Action>();
 
 		/// <summary>
-		/// Answers with the features the player has unlocked (from redeemed offers or set by a test), which may be none;
+		/// Answers with the features of the offers redeemed so far, which may be none;
 		/// fails when there is no connection.
 		/// </summary>
 		public void Restore()

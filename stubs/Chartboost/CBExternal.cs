@@ -10,7 +10,6 @@ namespace ChartboostSDK
 	public static class CBExternal
 	{
 		internal static bool sessionStarted;
-		internal static string callbackObjectName;
 		internal static readonly HashSet<string> cachedRewardedVideos = new HashSet<string>();
 
 		public static void InitChartBoost(string appId, string appSignature)
@@ -19,10 +18,9 @@ namespace ChartboostSDK
 			Debug.Log("Chartboost: session " + (sessionStarted ? "started" : "not started (missing app id or signature)"));
 		}
 
-		/// <summary>The object whose Chartboost component receives the SDK's callbacks.</summary>
+		/// <summary>Names the object that receives the SDK's callbacks; the stand-in raises them as Chartboost's events, so it keeps no name.</summary>
 		public static void setGameObjectName(string name)
 		{
-			callbackObjectName = name;
 		}
 
 		public static void cacheRewardedVideo(CBLocation location)

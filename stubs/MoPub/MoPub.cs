@@ -26,7 +26,6 @@ public static class MoPub
 	static readonly Dictionary<string, MoPubBannerState> banners = new Dictionary<string, MoPubBannerState>();
 	static readonly HashSet<string> loadedInterstitials = new HashSet<string>();
 
-	/// <summary>What the banner of an ad unit is now: none made (or it failed to load), hidden, shown or destroyed.</summary>
 	/// <summary>How many interstitials were shown (for the start program's show and the tests).</summary>
 	public static int InterstitialsShown { get; private set; }
 

@@ -15,15 +15,6 @@ namespace Parse
 		static readonly object gate = new object();
 		static Dictionary<string, List<Dictionary<string, object>>> tables;
 
-		/// <summary>Drops the tables, so the next query seeds them again from the seed file (a fresh server).</summary>
-		public static void Reset()
-		{
-			lock (gate)
-			{
-				tables = null;
-			}
-		}
-
 		/// <summary>Copies of the rows of one class (table); an unknown class has no rows.</summary>
 		internal static List<Dictionary<string, object>> Rows(string className)
 		{

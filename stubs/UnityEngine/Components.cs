@@ -236,7 +236,6 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public float mass = 1f;
 		public float gravityScale = 1f;
-		public bool isKinematic;
 		public RigidbodyConstraints2D constraints;
 
 		public Rigidbody2D()
@@ -250,7 +249,6 @@ namespace UnityEngine
 		/// <summary>An impulse changes the velocity at once; a force acts over the next frame.</summary>
 		public void AddForce(Vector2 f, ForceMode2D mode)
 		{
-			if (isKinematic) return;
 			if (mode == ForceMode2D.Impulse) velocity += f / Mass;
 			else force += f;
 		}
@@ -264,7 +262,7 @@ namespace UnityEngine
 
 		void Move(float deltaTime)
 		{
-			if (!isKinematic) velocity += (Physics2D.gravity * gravityScale + force / Mass) * deltaTime;
+			velocity += (Physics2D.gravity * gravityScale + force / Mass) * deltaTime;
 			force = Vector2.zero;
 			if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0) velocity.x = 0f;
 			Collider2D own = GetComponent<Collider2D>();

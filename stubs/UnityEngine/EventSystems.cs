@@ -48,20 +48,14 @@ namespace UnityEngine.EventSystems
 
 	public interface IEventSystemHandler { }
 
-	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-
-	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-
 	public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
 
 	/// <summary>Calls the callbacks of its entries whose eventID matches the pointer event it receives.</summary>
-	public class EventTrigger : Behaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+	public class EventTrigger : Behaviour, IPointerDownHandler, IPointerUpHandler
 	{
 		public class TriggerEvent : UnityEvent<BaseEventData> { }
 
@@ -85,14 +79,8 @@ namespace UnityEngine.EventSystems
 				if (e != null && e.eventID == id && e.callback != null) e.callback.Invoke(eventData);
 		}
 
-		public void OnPointerEnter(PointerEventData eventData) { Raise(EventTriggerType.PointerEnter, eventData); }
-
-		public void OnPointerExit(PointerEventData eventData) { Raise(EventTriggerType.PointerExit, eventData); }
-
 		public void OnPointerDown(PointerEventData eventData) { Raise(EventTriggerType.PointerDown, eventData); }
 
 		public void OnPointerUp(PointerEventData eventData) { Raise(EventTriggerType.PointerUp, eventData); }
-
-		public void OnPointerClick(PointerEventData eventData) { Raise(EventTriggerType.PointerClick, eventData); }
 	}
 }

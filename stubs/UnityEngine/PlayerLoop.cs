@@ -305,12 +305,12 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public string method;
-			public float at, repeat;
+			public float at;
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
 		{
-			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
+			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + delay });
 		}
 
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
@@ -328,8 +328,7 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToList())
 			{
 				if (i.at > Time.time || !invokes.Contains(i)) continue;
-				if (i.repeat > 0f) i.at += i.repeat;
-				else invokes.Remove(i);
+				invokes.Remove(i);
 				if (i.owner != null && i.owner.gameObject.activeInHierarchy) Call(i.owner, i.method, null);
 			}
 		}
@@ -378,9 +377,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get; set; } = 1f;
@@ -388,16 +385,14 @@ namespace UnityEngine
 		internal static void Advance(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 		}
 
 		internal static void Reset()
 		{
-			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
+			deltaTime = time = realtimeSinceStartup = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 		}
@@ -411,7 +406,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27, A = 97, O = 111 }
@@ -430,7 +424,7 @@ namespace UnityEngine
 		/// <summary>Sets the touches of the next frame (one finger at a screen position, in a phase).</summary>
 		public static void SetTouch(Vector2 position, TouchPhase phase)
 		{
-			touchList = new[] { new Touch { fingerId = 0, position = position, phase = phase, tapCount = 1 } };
+			touchList = new[] { new Touch { fingerId = 0, position = position, phase = phase } };
 		}
 
 		/// <summary>Presses a key for the next frame (KeyCode.Escape is the device back key).</summary>

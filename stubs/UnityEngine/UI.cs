@@ -1,16 +1,14 @@
 // Stand-in for Unity's UI components (UnityEngine.UI): Graphic, Image, RawImage, Text, Selectable, Button, ScrollRect, CanvasScaler, GridLayoutGroup.
-// Plain: they keep their fields and draw nothing; layout groups and the scaler do no layout. A button click reaches
-// onClick through OnPointerClick, which the start program calls.
+// Plain: they keep their fields and draw nothing; layout groups and the scaler do no layout. The start program clicks a
+// button by invoking its onClick.
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	/// <summary>Something drawn on a canvas: a color and whether it catches pointer raycasts.</summary>
+	/// <summary>Something drawn on a canvas, with its color.</summary>
 	public abstract class Graphic : Behaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
 
 		/// <summary>The RectTransform this graphic is laid out by (null on an object with a plain Transform).</summary>
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
@@ -40,15 +38,12 @@ namespace UnityEngine.UI
 		public string text = "";
 	}
 
-	/// <summary>A UI control the user can act on while it is interactable.</summary>
+	/// <summary>A UI control the user can act on.</summary>
 	public class Selectable : Behaviour
 	{
-		public bool interactable = true;
-
-		public bool IsInteractable() { return interactable; }
 	}
 
-	public class Button : Selectable, IPointerClickHandler
+	public class Button : Selectable
 	{
 		public class ButtonClickedEvent : UnityEvent { }
 
@@ -58,12 +53,6 @@ namespace UnityEngine.UI
 		{
 			get { return clicked; }
 			set { clicked = value ?? new ButtonClickedEvent(); }
-		}
-
-		/// <summary>A click: invokes onClick when the button is active, enabled and interactable.</summary>
-		public void OnPointerClick(PointerEventData eventData)
-		{
-			if (isActiveAndEnabled && IsInteractable()) clicked.Invoke();
 		}
 	}
 

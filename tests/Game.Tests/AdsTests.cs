@@ -34,19 +34,11 @@ public class AdsTests
 	[Fact]
 	public void ThePlaygroundShowsTheBannerUnlessAdsAreRemoved()
 	{
-		using Play play = new Play();
-		play.Start();
-		Assert.False(MoPub.AnyBannerShown);
-		play.Do("press Play");
-		play.Do("press Level2");
+		using Play play = Play.StartLevel(2, () => Assert.False(MoPub.AnyBannerShown));
 		Program.Run(2f);
 		Assert.True(MoPub.AnyBannerShown);
 
-		using Play noAds = new Play();
-		noAds.Start();
-		GameDataController.getInstance._playerSetting.isNoAds = true;
-		noAds.Do("press Play");
-		noAds.Do("press Level2");
+		using Play noAds = Play.StartLevel(2, () => GameDataController.getInstance._playerSetting.isNoAds = true);
 		Program.Run(2f);
 		Assert.False(MoPub.AnyBannerShown);
 	}

@@ -6,12 +6,8 @@ public class EndOfRunTests
 	[Fact]
 	public void ADeathShowsTheContinueScreenAndAVideoContinuesFromTheCheckpoint()
 	{
-		using Play play = new Play();
-		play.Start();
-		play.Do("press Play");
-		play.Do("press Level2");
-		Program.Run(4f);
-		Program.Run(4f);
+		using Play play = Play.StartLevel(2);
+		Program.Run(8f);
 		RunnerController runner = Scene.manager.GetCharacter().GetComponent<RunnerController>();
 		Assert.False(runner._isAlive);
 		Assert.Contains("Percent: 45%", Program.Show());
@@ -26,11 +22,7 @@ public class EndOfRunTests
 	[Fact]
 	public void FinishingALevelShowsTheWinScreenAndRecordsTheLevel()
 	{
-		using Play play = new Play();
-		play.Start();
-		GameDataController.getInstance._playerSetting.isTutorialEnable = false;
-		play.Do("press Play");
-		play.Do("press Level1");
+		using Play play = Play.StartLevel(1);
 		Program.Run(4f);
 		play.Do("hit Star");
 		Program.Run(14f);

@@ -34,7 +34,7 @@ public sealed class Play : IDisposable
 		Batch.BatchPlugin.ResetForTest();
 		Facebook.Unity.FB.SetTestUser(null);
 		MoPub.ResetForTest();
-		Assets.Plugins.SmartLevelsMap.Scripts.LevelsMap.ClearStars();
+		Assets.Plugins.SmartLevelsMap.Scripts.LevelsMap._isNeedUpdate = false;
 	}
 
 	/// <summary>Loads the start program's scene and runs it until the splash has opened home.</summary>
@@ -42,6 +42,18 @@ public sealed class Play : IDisposable
 	{
 		Scene.Load();
 		Program.Run(7f);
+	}
+
+	/// <summary>A fresh game that starts the level from the map with the tutorial switched off; before runs first.</summary>
+	public static Play StartLevel(int level, Action before = null)
+	{
+		Play play = new Play();
+		play.Start();
+		GameDataController.getInstance._playerSetting.isTutorialEnable = false;
+		before?.Invoke();
+		play.Do("press Play");
+		play.Do("press Level" + level);
+		return play;
 	}
 
 	public string Do(string command)

@@ -3,16 +3,6 @@ using Xunit;
 
 public class PlayTests
 {
-	static Play StartLevel(int level)
-	{
-		Play play = new Play();
-		play.Start();
-		GameDataController.getInstance._playerSetting.isTutorialEnable = false;
-		play.Do("press Play");
-		play.Do("press Level" + level);
-		return play;
-	}
-
 	[Fact]
 	public void ChoosingALevelOnTheMapLaysItsPlatformsAndRunsAfterTheCountdown()
 	{
@@ -59,14 +49,14 @@ public class PlayTests
 		Assert.False(Scene.manager._isPaused);
 		Assert.DoesNotContain("TutorialText", Program.Show());
 
-		using Play off = StartLevel(1);
+		using Play off = Play.StartLevel(1);
 		Assert.Equal(LevelState.NORMAL, Scene.manager._levelControl.getCurrentLevelState);
 	}
 
 	[Fact]
 	public void TheRunnerRunsJumpsLandsCollectsAndPauses()
 	{
-		using Play play = StartLevel(1);
+		using Play play = Play.StartLevel(1);
 		Program.Run(4f);
 		float distance = Scene.manager._t_totalDistance;
 		Program.Run(0.5f);
