@@ -1,9 +1,10 @@
 // The start program: does the Unity player's part for this game. It loads the scene (Scene.Load), runs the player
-// loop and answers typed commands, one a line: wait S, tap, hold S, press NAME, back, hit NAME, show, quit.
+// loop and answers typed commands, one a line: wait S, tap, hold S [NAME], press NAME, back, hit NAME, show, quit.
 using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Program
@@ -38,11 +39,22 @@ public static class Program
 			Touch(0.1f);
 			return "ok";
 		case "hold":
-			Touch(float.Parse(arg, CultureInfo.InvariantCulture));
-			return "ok";
+			string[] held = arg.Split(new[] { ' ' }, 2);
+			if (held.Length == 1)
+			{
+				Touch(float.Parse(arg, CultureInfo.InvariantCulture));
+				return "ok";
+			}
+			return Hold(float.Parse(held[0], CultureInfo.InvariantCulture), held[1].Trim());
 		case "press":
 			return Press(arg);
 		case "back":
+			// The Play Games screen takes the back key itself and closes.
+			if (Prime31.PlayGameServices.ShownScreen != null)
+			{
+				Prime31.PlayGameServices.CloseScreen();
+				return "ok";
+			}
 			Input.PressKey(KeyCode.Escape);
 			Run(FrameTime);
 			return "ok";
@@ -51,6 +63,8 @@ public static class Program
 		case "show":
 			return Show();
 		case "quit":
+			// The player leaves the app: the engine pauses it before it ends.
+			PlayerLoop.PauseApplication();
 			return null;
 		}
 		return "unknown command: " + verb;
@@ -74,6 +88,20 @@ public static class Program
 		}
 		Input.SetTouch(at, TouchPhase.Ended);
 		PlayerLoop.Frame(FrameTime);
+	}
+
+	/// <summary>Holds the active object of that name: pointer down, the seconds of frames, pointer up (an EventTrigger's entries).</summary>
+	static string Hold(float seconds, string name)
+	{
+		GameObject target = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+			.FirstOrDefault(g => g.name == name && g.GetComponent<IPointerDownHandler>() != null);
+		if (target == null) return "no active object to hold: " + name;
+		PointerEventData pointer = new PointerEventData(EventSystem.current);
+		foreach (IPointerDownHandler h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(pointer);
+		Run(seconds);
+		foreach (IPointerUpHandler h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(pointer);
+		Run(FrameTime);
+		return "ok";
 	}
 
 	/// <summary>Answers the open dialog with the label, else clicks the active button of that name.</summary>
@@ -118,6 +146,8 @@ public static class Program
 			foreach (Button b in layer.GetComponentsInChildren<Button>().Where(b => b.isActiveAndEnabled))
 				s.AppendLine("  (button) " + b.name);
 		}
+		// A level's run (the attract run behind home is the endless one).
+		if (Scene.layerPlayGround.activeInHierarchy && Scene.manager.platformMode != PLATFORM_MODE.ENDLESS) ShowLevel(s);
 		foreach (MonoBehaviour ad in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m is ActionInterstitial || m is ActionBanner))
 		{
 			s.AppendLine("[" + (ad is ActionBanner ? "banner" : "interstitial") + "]");
@@ -125,7 +155,22 @@ public static class Program
 			foreach (Button b in ad.GetComponentsInChildren<Button>().Where(b => b.isActiveAndEnabled)) s.AppendLine("  (button) " + b.name);
 		}
 		if (MoPub.AnyBannerShown) s.AppendLine("[banner] MoPub");
+		if (Prime31.PlayGameServices.ShownScreen != null)
+		{
+			s.AppendLine("[playgames] " + Prime31.PlayGameServices.ShownScreen);
+			if (Prime31.PlayGameServices.ShownScreen == "leaderboards")
+				foreach (Prime31.PlayGameServices.PostedScore p in Prime31.PlayGameServices.PostedScores) s.AppendLine("  " + p.leaderboardId + ": " + p.score);
+			else
+				foreach (string a in Prime31.PlayGameServices.UnlockedAchievements) s.AppendLine("  " + a);
+		}
 		if (DialogManager.Instance.Current != null) s.AppendLine("[dialog] " + DialogManager.Instance.Current);
 		return s.ToString().TrimEnd();
+	}
+
+	/// <summary>The run: its distance, the camera's size and the idle bar's fill.</summary>
+	static void ShowLevel(System.Text.StringBuilder s)
+	{
+		s.AppendLine(string.Format(CultureInfo.InvariantCulture, "[level] distance {0:0.0}, camera size {1:0.00}, idle bar {2:0.00}",
+			Scene.manager._t_totalDistance, Camera.main.orthographicSize, Scene.hud._bar.GetComponent<Image>().fillAmount));
 	}
 }

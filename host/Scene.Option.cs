@@ -76,7 +76,7 @@ public static partial class Scene
 		Button achievements = Button("Achievements", p, null);
 		achievements.onClick.AddListener(() => setting.ShowAchiv((RectTransform)achievements.transform));
 
-		BuildLanguage(p, contactText);
+		BuildLanguage(p);
 
 		Button("Back", p, () => animation.HideSetting());
 
@@ -115,8 +115,8 @@ public static partial class Scene
 	static Text Label(ELVOVEXSettingItems item) { return item.transform.Find(item.name + "Text").GetComponent<Text>(); }
 
 	/// <summary>The language button with its flag, and the panel it opens with English and French. A switch relabels
-	/// the help text and the home's Facebook login and leaderboard labels.</summary>
-	static void BuildLanguage(Transform parent, Text needHelpText)
+	/// the home's help, Facebook login and leaderboard labels.</summary>
+	static void BuildLanguage(Transform parent)
 	{
 		GameObject language = Obj("LanguageSwitch", parent);
 		ELVOVEXSwitchingLanguage switching = Add<ELVOVEXSwitchingLanguage>(language);
@@ -133,7 +133,8 @@ public static partial class Scene
 		french.onClick.AddListener(() => switching.OnFrancaisSelect((RectTransform)french.transform));
 		Text frenchText = Text("FrenchText", french.transform, "Français");
 
-		// The home's Facebook buttons carry the labels the switch writes.
+		// The home's help and Facebook buttons carry the labels the switch writes.
+		Text needHelpText = home.HomeReset.transform.Find("NeedHelp/NeedHelpText").GetComponent<Text>();
 		Transform facebook = home.HomeReset.transform.Find("FacebookPanel");
 		Text loginText = ButtonLabel(facebook.Find("FacebookLogin"), "FacebookLoginText");
 		Text leaderboardText = ButtonLabel(facebook.Find("Leaderboard"), "LeaderboardText");

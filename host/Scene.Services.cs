@@ -25,5 +25,7 @@ public static partial class Scene
 		Set(controller, "gameController", hud);
 		Set(controller, "home", home);
 		Set(controller, "navigateBar", navigateBar);
+		// Play Games sign-in listener, on its own scene object.
+		Add<GameCenterService>(Obj("GameCenterService", services.transform));
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for Prime31's Play Game Services plugin (Prime31 namespace): sign-in, snapshots, achievements and leaderboard scores of one player, answered through GPGManager's events.
+// Stand-in for Prime31's Play Game Services plugin (Prime31 namespace): sign-in, snapshots, achievements and leaderboard scores of one player, answered through GPGManager's events,
+// and its leaderboards and achievements screens, shown until the back key closes them.
 // Settings: PLAYGAMES_SIGNIN=fail makes every sign-in fail; PLAYGAMES_DIR names the folder of the cloud copy (playgames.json),
 // default Path.Combine(Application.persistentDataPath, "playgames").
 using System;
@@ -61,6 +62,7 @@ namespace Prime31
 		{
 			signedIn = false;
 			copy = null;
+			ShownScreen = null;
 			GPGManager.Reset();
 		}
 
@@ -195,14 +197,24 @@ namespace Prime31
 			Debug.Log("PlayGameServices: score " + score + " posted to " + leaderboardId);
 		}
 
+		/// <summary>The service's own screen over the game ("leaderboards" or "achievements"), or null; the back key closes it.</summary>
+		public static string ShownScreen { get; private set; }
+
 		public static void showLeaderboards()
 		{
+			ShownScreen = "leaderboards";
 			Debug.Log("PlayGameServices: leaderboards UI shown");
 		}
 
 		public static void showAchievements()
 		{
+			ShownScreen = "achievements";
 			Debug.Log("PlayGameServices: achievements UI shown");
+		}
+
+		public static void CloseScreen()
+		{
+			ShownScreen = null;
 		}
 	}
 }

@@ -110,6 +110,13 @@ namespace UnityEngine
 			return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 		}
 
+		/// <summary>The engine's message when the player leaves the app: OnApplicationPause(true) to every active script.</summary>
+		public static void PauseApplication()
+		{
+			foreach (MonoBehaviour b in LiveBehaviours())
+				if (b.isActiveAndEnabled && !b.destroyed) Call(b, "OnApplicationPause", true);
+		}
+
 		/// <summary>The engine's contact message: OnTriggerEnter2D / OnCollisionEnter2D (or Exit) to both objects.</summary>
 		public static void Contact(GameObject a, GameObject b, bool trigger, bool enter = true)
 		{

@@ -21,6 +21,23 @@ public class DeviceTests
 	}
 
 	[Fact]
+	public void LeavingTheAppSavesTheSettingsAndSchedulesTheReminders()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Settings");
+		Program.Run(1f);
+		play.Do("press Music");
+		AndroidNotificationManager.instance.CancelAllLocalNotifications();
+		Assert.Null(play.Do("quit"));
+		Assert.Equal(3, AndroidNotificationManager.instance.Scheduled.Count);
+
+		play.Restart();
+		play.Start();
+		Assert.False(GameDataController.getInstance._playerSetting.isSoundEnabled);
+	}
+
+	[Fact]
 	public void TheFifthReturnHomeAsksToRateAndYesOpensTheStore()
 	{
 		using Play play = new Play();

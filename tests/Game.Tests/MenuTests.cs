@@ -25,7 +25,7 @@ public class MenuTests
 		Program.Run(1f);
 		play.Do("press French");
 		Program.Run(2f);
-		Assert.Contains("ContactText: Besoin d'aide?", Program.Show());
+		Assert.Contains("NeedHelpText: Besoin d'aide?", Program.Show());
 
 		Storage.SaveSetting();
 		play.Restart();

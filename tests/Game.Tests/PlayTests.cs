@@ -54,6 +54,25 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void HoldingTheIdleButtonStandsTheRunnerWhileTheBarAndStockLast()
+	{
+		using Play play = Play.StartLevel(1);
+		Program.Run(4.5f);
+		float distance = Scene.manager._t_totalDistance;
+		play.Do("hold 4 Idle");
+		Assert.InRange(Scene.manager._t_totalDistance, distance, distance + 0.2f);
+		Assert.Equal(0, GameDataController.getInstance._playerData.refillBar);
+		Assert.Equal("0", Scene.hud._refillBarText.text);
+		play.Do("hold 3 Idle");
+		Assert.Equal(0f, Scene.hud._bar.GetComponent<UnityEngine.UI.Image>().fillAmount);
+
+		distance = Scene.manager._t_totalDistance;
+		play.Do("hold 2 Idle");
+		Assert.True(Scene.manager._t_totalDistance > distance + 5f);
+		Assert.Equal(0, GameDataController.getInstance._playerData.refillBar);
+	}
+
+	[Fact]
 	public void TheRunnerRunsJumpsLandsCollectsAndPauses()
 	{
 		using Play play = Play.StartLevel(1);
