@@ -120,16 +120,21 @@ public static class Program
 		return "ok";
 	}
 
-	/// <summary>The engine's contact between the character and the active object of that name nearest to it.</summary>
+	/// <summary>The character meets the active object of that name nearest to it: for one frame the object's colliders lie
+	/// over the character, so the engine's physics makes the contact (its messages and what overlap queries find); an
+	/// object without a collider gets the contact message alone.</summary>
 	static string Hit(string name)
 	{
 		GameObject character = Scene.manager.GetCharacter();
 		Transform target = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name)
 			.OrderBy(t => Math.Abs(t.position.x - character.transform.position.x)).FirstOrDefault();
 		if (target == null) return "no active object: " + name;
-		Collider2D collider = target.GetComponent<Collider2D>();
-		PlayerLoop.Contact(character, target.gameObject, collider == null || collider.isTrigger);
+		Collider2D[] colliders = target.GetComponentsInChildren<Collider2D>();
+		if (colliders.Length == 0) PlayerLoop.Contact(character, target.gameObject, true);
+		Vector2[] offsets = colliders.Select(c => c.offset).ToArray();
+		foreach (Collider2D c in colliders) c.offset = (Vector2)(character.transform.position - c.transform.position);
 		Run(FrameTime);
+		for (int i = 0; i < colliders.Length; i++) colliders[i].offset = offsets[i];
 		return "ok";
 	}
 
@@ -167,10 +172,26 @@ public static class Program
 		return s.ToString().TrimEnd();
 	}
 
-	/// <summary>The run: its distance, the camera's size and the idle bar's fill.</summary>
+	/// <summary>The run: its distance, the camera's size and the idle bar's fill; then each active obstacle, enemy, missile
+	/// and turned platform in the camera's view, with its position and, where it is turned, its angle.</summary>
 	static void ShowLevel(System.Text.StringBuilder s)
 	{
+		Camera camera = Camera.main;
 		s.AppendLine(string.Format(CultureInfo.InvariantCulture, "[level] distance {0:0.0}, camera size {1:0.00}, idle bar {2:0.00}",
-			Scene.manager._t_totalDistance, Camera.main.orthographicSize, Scene.hud._bar.GetComponent<Image>().fillAmount));
+			Scene.manager._t_totalDistance, camera.orthographicSize, Scene.hud._bar.GetComponent<Image>().fillAmount));
+		Transform missiles = Scene.manager._missileController.transform.Find("Active");
+		var shown = UnityEngine.Object.FindObjectsOfType<ObstacleEvent>().Select(o => o.transform)
+			.Concat(UnityEngine.Object.FindObjectsOfType<DropObstaclePositioner>().SelectMany(d => d.dropObject).Where(o => o.activeInHierarchy).Select(o => o.transform))
+			.Concat(UnityEngine.Object.FindObjectsOfType<EnemyBehaviour>().Select(e => e.transform))
+			.Concat(missiles.Cast<Transform>().Where(m => m.gameObject.activeInHierarchy))
+			.Concat(UnityEngine.Object.FindObjectsOfType<CircularRotator>().Select(r => r.platform.transform));
+		foreach (Transform t in shown)
+		{
+			Vector3 v = camera.WorldToViewportPoint(t.position);
+			if (v.x < 0f || v.x > 1f || v.y < 0f || v.y > 1f) continue;
+			float angle = t.eulerAngles.z > 180f ? t.eulerAngles.z - 360f : t.eulerAngles.z;
+			s.AppendLine(string.Format(CultureInfo.InvariantCulture, "  {0} at ({1:0.0}, {2:0.0})", t.name, t.position.x, t.position.y)
+				+ (Math.Abs(angle) > 0.05f ? string.Format(CultureInfo.InvariantCulture, " angle {0:0}", angle) : ""));
+		}
 	}
 }

@@ -60,6 +60,8 @@ public static partial class Scene
 	static GameObject CharacterPrefab()
 	{
 		GameObject ninja = Obj("Ninja_Parent", null);
+		// The tag that obstacle triggers (TriggerController) answer to.
+		ninja.tag = "Player";
 		RunnerController runner = Add<RunnerController>(ninja);
 		// The code does its own gravity (RunnerController.FixedUpdate: FallSpeed impulses, -10 after death).
 		Add<Rigidbody2D>(ninja).gravityScale = 0f;

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 public static partial class Scene
 {
-	/// <summary>The levels the playground builds (Level1, Level2).</summary>
-	const int MapLevels = 2;
+	/// <summary>The levels the playground builds (Level1 to Level3).</summary>
+	const int MapLevels = 3;
 
 	static partial void BuildLevelSelection()
 	{

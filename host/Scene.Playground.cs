@@ -15,7 +15,8 @@ public static partial class Scene
 	{
 		"Coin", "Star", "idle_gem", "mountain1", "mountain2", "mountain3", "mountain4", "mountain5",
 		"hill1", "hill2", "hill3", "hill4", "hill5", "Pause", "CoinStock", "Bar", "Idle",
-		"WinShadow", "WinDialog", "WinStar1", "WinStar2", "WinStar3", "ContinueBoard", "WaitingProgress"
+		"WinShadow", "WinDialog", "WinStar1", "WinStar2", "WinStar3", "ContinueBoard", "WaitingProgress",
+		"Rock", "Block", "Trigger", "hammer", "Piston", "ZoomOut", "EnemySpawn", "ZoomIn", "Saw", "Pillar", "RotatingPlatform"
 	};
 
 	static partial void BuildPlayground()
@@ -174,13 +175,14 @@ public static partial class Scene
 		tutorial._tutorialText = Text("TutorialText", tutorial._tutorialPanel.transform);
 
 		// The levels LevelController clones: the counter platform that starts every run, the winning platform (also
-		// the endless platform of the attract run), levels 1 and 2, and level 1's tutorial.
+		// the endless platform of the attract run), levels 1 to 3 (Scene.Level3.cs), and level 1's tutorial.
 		Set(levels, "counterPlatform", CounterPlatform());
 		Set(levels, "winningPlatform", WinningPlatform());
 		Set(levels, "levelPlatformList", new List<LevelController.LevelPlatform>
 		{
 			new LevelController.LevelPlatform { level = 1, platforms = new List<GameObject> { Level1A(), Level1B() } },
-			new LevelController.LevelPlatform { level = 2, platforms = new List<GameObject> { Level2A() } }
+			new LevelController.LevelPlatform { level = 2, platforms = new List<GameObject> { Level2A() } },
+			new LevelController.LevelPlatform { level = 3, platforms = new List<GameObject> { Level3A(), Level3B() } }
 		});
 		Set(levels, "tutorialPlatformList", new List<LevelController.LevelPlatform>
 		{
@@ -211,8 +213,8 @@ public static partial class Scene
 			jetPackHeight = 8f,
 			flappyHeight = 8f,
 			gravity = 28f,
-			enemies = new GameObject[0],
-			missileSprites = new Sprite[0],
+			enemies = new[] { EnemyPrefab() },
+			missileSprites = new[] { Sprite("missile") },
 			missileSpeed = -0.1f,
 			cloudMinEmit = 1,
 			cloudMaxEmit = 3,

@@ -53,7 +53,13 @@ public class MissileController : MonoBehaviour {
 	}
 
 	void RenderBlock() {
-		// The pool never grows, so nothing spawns while every missile is active.
+		// A missile is made only when the pool is empty, as the cloud controller makes its clouds.
+		if (inactiveBlock.transform.childCount < 1) {
+			GameObject missile = new GameObject ("missile");
+			missile.transform.parent = inactiveBlock.transform;
+			missile.AddComponent<SpriteRenderer> ();
+			missile.AddComponent<Background> ();
+		}
 		if (inactiveBlock.transform.childCount > 0) {
 			int id = Random.Range (0, gameManager._config.missileSprites.Length);
 

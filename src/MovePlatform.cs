@@ -470,6 +470,13 @@ public class MovePlatform : MonoBehaviour
 				// Next-but-one starts after the next section's width plus the configured gap; it
 				// keeps its own y.
 				prefabs [next2].transform.position = new Vector2( prefabs[next].transform.position.x + gameManager._config.distanceBetweenLevel + prefabs [next].GetComponent<Background> ().contentWidth, prefabs [next2].transform.position.y);
+
+				//check update drop obstacle
+				DropObstaclePositioner doppos = prefabs [next2].GetComponent<DropObstaclePositioner> ();
+				if (doppos != null) 
+				{
+					gameManager.SetDropObstacle (doppos.dropObject);
+				}
 			}
 			else
 			{
@@ -490,12 +497,6 @@ public class MovePlatform : MonoBehaviour
 
 
 
-			//check update drop obstacle
-			DropObstaclePositioner doppos = prefabs [now].GetComponent<DropObstaclePositioner> ();
-			if (doppos != null) 
-			{
-				gameManager.SetDropObstacle (doppos.dropObject);
-			}
 		}
 		else
 		{

@@ -58,6 +58,13 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
+
+		/// <summary>The world rectangle the camera sees.</summary>
+		internal Rect View()
+		{
+			Vector3 eye = transform.position;
+			return new Rect(eye.x - orthographicSize * aspect, eye.y - orthographicSize, orthographicSize * aspect * 2f, orthographicSize * 2f);
+		}
 	}
 
 	public class Renderer : Component
@@ -66,6 +73,11 @@ namespace UnityEngine
 
 		public bool enabled = true;
 		public int sortingOrder;
+		/// <summary>Whether the main camera saw it in the last frame (the player loop keeps it).</summary>
+		internal bool visible;
+
+		/// <summary>The world box it draws in: a point at its position.</summary>
+		internal virtual Rect Box() { return new Rect(transform.position.x, transform.position.y, 0f, 0f); }
 
 		/// <summary>This renderer's material, made on first use when it has none.</summary>
 		public Material material
@@ -79,6 +91,14 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
+
+		/// <summary>The sprite's rectangle at 100 pixels a unit, scaled and placed by its pivot.</summary>
+		internal override Rect Box()
+		{
+			if (sprite == null) return base.Box();
+			Vector3 p = transform.position, s = transform.localScale;
+			return new Rect(p.x - sprite.pivot.x / 100f * s.x, p.y - sprite.pivot.y / 100f * s.y, sprite.rect.width / 100f * s.x, sprite.rect.height / 100f * s.y);
+		}
 	}
 
 	public class TrailRenderer : Renderer

@@ -1,5 +1,6 @@
 // Stand-in for the Unity player loop (UnityEngine): the scene's object list, the script lifecycle (Awake, OnEnable,
-// Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke, Time, Input and the physics contact messages.
+// Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke, Time, Input, the physics contact messages and
+// OnBecameVisible / OnBecameInvisible as renderers enter and leave the main camera's view.
 // The start program (host/) and the tests call PlayerLoop.Frame to run one frame and set the input for it.
 using System;
 using System.Collections;
@@ -74,7 +75,8 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> SceneObjects() { return scene.Where(g => !g.destroyed).ToList(); }
 
-		/// <summary>Runs one frame of dt seconds: Start, FixedUpdate, the physics step, Update, coroutines, Invoke, LateUpdate, Tick, end of frame, destroys.</summary>
+		/// <summary>Runs one frame of dt seconds: Start, FixedUpdate, the physics step, Update, coroutines, Invoke, LateUpdate, Tick,
+		/// the visibility messages, end of frame, destroys.</summary>
 		public static void Frame(float dt)
 		{
 			Time.Advance(dt);
@@ -95,6 +97,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in LiveBehaviours())
 				if (b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate", null);
 			Tick?.Invoke(Time.deltaTime);
+			SendVisibility();
 			RunCoroutines(true);
 			foreach (KeyValuePair<Object, float> d in pendingDestroy.ToList())
 				if (d.Value <= Time.time)
@@ -108,6 +111,30 @@ namespace UnityEngine
 		static List<MonoBehaviour> LiveBehaviours()
 		{
 			return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+		}
+
+		/// <summary>OnBecameVisible / OnBecameInvisible to an active object's scripts when its renderer's box starts or stops
+		/// overlapping the main camera's view; an inactive or disabled renderer counts as unseen, without a message.</summary>
+		static void SendVisibility()
+		{
+			Camera camera = Camera.main;
+			if (camera == null) return;
+			Rect view = camera.View();
+			// Seen or not is settled for every renderer first; what a message turns on is looked at the next frame.
+			List<Renderer> changed = new List<Renderer>();
+			foreach (GameObject g in scene.ToList())
+				foreach (Renderer r in g.components.OfType<Renderer>())
+				{
+					Rect box = r.Box();
+					bool seen = g.activeInHierarchy && r.enabled && !r.destroyed
+						&& box.xMin <= view.xMax && box.xMax >= view.xMin && box.yMin <= view.yMax && box.yMax >= view.yMin;
+					if (seen == r.visible) continue;
+					r.visible = seen;
+					if (g.activeInHierarchy) changed.Add(r);
+				}
+			foreach (Renderer r in changed)
+				foreach (Component c in r.gameObject.components.ToArray())
+					if (c is MonoBehaviour m && m.isActiveAndEnabled && !m.destroyed) Call(m, r.visible ? "OnBecameVisible" : "OnBecameInvisible", null);
 		}
 
 		/// <summary>The engine's message when the player leaves the app: OnApplicationPause(true) to every active script.</summary>

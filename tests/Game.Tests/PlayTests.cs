@@ -73,6 +73,28 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void LevelThreesObstaclesActAsTheRunnerNearsThemAndTheHammerEndsTheRun()
+	{
+		using Play play = Play.StartLevel(3);
+		Transform hammer = GameObject.Find("Hammer").transform, piston = GameObject.Find("Piston").transform;
+		float pistonY = piston.localPosition.y;
+		Assert.Empty(Object.FindObjectsOfType<EnemyBehaviour>());
+		Program.Run(6.5f);
+		Assert.NotEqual(0f, hammer.eulerAngles.z);
+		Assert.NotEqual(pistonY, piston.localPosition.y);
+		Assert.True(Camera.main.orthographicSize > 5.5f);
+		EnemyBehaviour enemy = Assert.Single(Object.FindObjectsOfType<EnemyBehaviour>());
+		float enemyX = enemy.transform.position.x;
+		Program.Run(0.5f);
+		Assert.True(enemy.transform.position.x < enemyX);
+
+		play.Do("hit Hammer");
+		Program.Run(3f);
+		Assert.False(Scene.manager.GetCharacter().GetComponent<RunnerController>()._isAlive);
+		Assert.Contains("Percent: ", Program.Show());
+	}
+
+	[Fact]
 	public void TheRunnerRunsJumpsLandsCollectsAndPauses()
 	{
 		using Play play = Play.StartLevel(1);
