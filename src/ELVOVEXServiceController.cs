@@ -90,6 +90,7 @@ public class ELVOVEXServiceController : MonoBehaviour
 		facebookService.InitializeFacebook ();
         AdsManager.Instance();
         LevelsMap.LevelCompleted += OnLevelCompleted;
+        LevelsMap.MarathonCompleted += OnMarathonCompleted;
         LocalNotificationAndriod.ClearNotification();
         Debug.Log("Clear Notification");
     }
@@ -213,6 +214,18 @@ public class ELVOVEXServiceController : MonoBehaviour
 		record.starCollection = stars;
 		if (data.lastLevelCompleted < number) {
 			data.lastLevelCompleted = number;
+		}
+	}
+	/// <summary>
+	/// Records a marathon the map completed in the player data: its record, its stars and the last marathon completed.
+	/// </summary>
+	void OnMarathonCompleted(int number, byte stars){
+		PlayerData data = GameDataController.getInstance._playerData;
+		LevelMarathon record = data.levelMarathon.Find (m => m.levelMarathonNumber == number);
+		record.isCompleted = true;
+		record.starCollection = stars;
+		if (data.lastMarathonCompleted < number) {
+			data.lastMarathonCompleted = number;
 		}
 	}
 	public void OnResetData(){

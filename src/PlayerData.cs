@@ -10,13 +10,9 @@ public class PlayerData
 {
 	public PlayerData()
 	{
-		// Initialize level data: a fresh game holds every level's record, locked and unscored
-		level = new List<Level>();
-		for (int i = 0; i < 29; i++)
-		{
-			level.Add(new Level(i + 1));
-		}
-		levelMarathon = new List<LevelMarathon>();
+		// Initialize level data: a fresh game holds every level's and marathon's record, locked and unscored
+		level = InstanceDefaultLevel();
+		levelMarathon = InstanceNewMarathon();
 	}
 
 	[DataSaverElement]
@@ -126,13 +122,28 @@ public class PlayerData
 		isUnlockedLevel = false;
 		currentCharacterUsed = 0;
 		refillBar = 5;
-		// Clears in place rather than replacing the lists, so any holder of the same list objects
-		// sees them empty.
+		// Refills in place rather than replacing the lists, so any holder of the same list objects
+		// sees a fresh game's records.
 		level.Clear();
 		levelMarathon.Clear();
+		level.AddRange(InstanceDefaultLevel());
+		levelMarathon.AddRange(InstanceNewMarathon());
 		lastLevelCompleted = 0;
 		// Only the reset to default zeroes the coins; unlocking keeps the coin count.
 		coin = 0;
+	}
+
+	/// <summary>
+	/// A fresh game's levels 1 to 29, locked and unscored.
+	/// </summary>
+	private List<Level> InstanceDefaultLevel()
+	{
+		List<Level> _tempLevel = new List<Level>();
+		for (int i = 0; i < 29; i++)
+		{
+			_tempLevel.Add(new Level(i + 1));
+		}
+		return _tempLevel;
 	}
 
 	/// <summary>

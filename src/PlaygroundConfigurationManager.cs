@@ -739,9 +739,9 @@ public class PlaygroundConfigurationManager : MonoBehaviour
 	}
 
 	public void InstanceLevel (){
-		// A level listed with a tutorial plays it first while its record and the setting keep it on.
+		// A level (not a marathon) listed with a tutorial plays it first while its record and the setting keep it on.
 		PlayerData data = GameDataController.getInstance._playerData;
-		if (GameDataController.getInstance._playerSetting.isTutorialEnable && Array.IndexOf (GameConstant.LevelWithTutorial, currentLevel [0]) >= 0
+		if (!CheckIfLevelMarathon && GameDataController.getInstance._playerSetting.isTutorialEnable && Array.IndexOf (GameConstant.LevelWithTutorial, currentLevel [0]) >= 0
 			&& data.level [currentLevel [0] - 1].isEnableTutorial) {
 			InstanceTutorialLevel ();
 			return;

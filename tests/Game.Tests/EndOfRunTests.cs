@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +18,35 @@ public class EndOfRunTests
 		Program.Run(1f);
 		Assert.True(runner._isAlive);
 		Assert.InRange(Scene.manager._t_totalDistance, 10f, 12f);
+	}
+
+	[Fact]
+	public void AMarathonJoinsItsLevelsScoresItsDeathAndRecordsItsWin()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Play");
+		play.Do("press Marathon1");
+		Assert.Equal(new[] { "Level1_A", "Level1_B", "Level2_A", "Level3_A", "Level3_B" },
+			Scene.manager._levelControl.platformsContent.Skip(1).Select(p => p.name.Replace("(Clone)", "")));
+		Program.Run(16f);
+		Assert.Contains("Percent: 47%", Program.Show());
+		Assert.Equal(47, GameDataController.getInstance._playerData.levelMarathon[0].completedPercent);
+
+		using Play win = new Play();
+		win.Start();
+		win.Do("press Play");
+		win.Do("press Marathon1");
+		Program.Run(15f);
+		win.Do("hold 0.3");
+		Program.Run(20f);
+		Assert.Contains("ScoreHundreds: 1", Program.Show());
+		Storage.SaveAllToLocal();
+		win.Restart();
+		Storage.LoadAllFromLocal();
+		PlayerData data = GameDataController.getInstance._playerData;
+		Assert.True(data.levelMarathon[0].isCompleted);
+		Assert.Equal(1, data.lastMarathonCompleted);
 	}
 
 	[Fact]

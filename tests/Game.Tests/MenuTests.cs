@@ -18,6 +18,13 @@ public class MenuTests
 		Program.Run(1f);
 		Assert.Equal(ratio, Scene.manager.GetLandMoveRatio());
 
+		play.Do("press GameData");
+		play.Do("press GameData");
+		Assert.Contains("GameDataText: Unlock All Level", Program.Show());
+		PlayerData data = GameDataController.getInstance._playerData;
+		Assert.Equal(new PlayerData().level.Count, data.level.Count);
+		Assert.Equal(5, data.levelMarathon.Count);
+
 		play.Do("press Music");
 		Program.Run(1f);
 		Assert.Contains("MusicState: OFF", Program.Show());
