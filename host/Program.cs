@@ -121,8 +121,7 @@ public static class Program
 	}
 
 	/// <summary>The character meets the active object of that name nearest to it: for one frame the object's colliders lie
-	/// over the character, so the engine's physics makes the contact (its messages and what overlap queries find); an
-	/// object without a collider gets the contact message alone.</summary>
+	/// over the character, so the engine's physics makes the contact (its messages and what overlap queries find).</summary>
 	static string Hit(string name)
 	{
 		GameObject character = Scene.manager.GetCharacter();
@@ -130,7 +129,7 @@ public static class Program
 			.OrderBy(t => Math.Abs(t.position.x - character.transform.position.x)).FirstOrDefault();
 		if (target == null) return "no active object: " + name;
 		Collider2D[] colliders = target.GetComponentsInChildren<Collider2D>();
-		if (colliders.Length == 0) PlayerLoop.Contact(character, target.gameObject, true);
+		if (colliders.Length == 0) return "no collider: " + name;
 		Vector2[] offsets = colliders.Select(c => c.offset).ToArray();
 		foreach (Collider2D c in colliders) c.offset = (Vector2)(character.transform.position - c.transform.position);
 		Run(FrameTime);

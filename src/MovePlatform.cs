@@ -494,9 +494,6 @@ public class MovePlatform : MonoBehaviour
 			DisablePlatform (now);
 
 			indexPlatformShowing = next;
-
-
-
 		}
 		else
 		{

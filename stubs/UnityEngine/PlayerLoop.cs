@@ -145,7 +145,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The engine's contact message: OnTriggerEnter2D / OnCollisionEnter2D (or Exit) to both objects.</summary>
-		public static void Contact(GameObject a, GameObject b, bool trigger, bool enter = true)
+		internal static void Contact(GameObject a, GameObject b, bool trigger, bool enter = true)
 		{
 			string message = (trigger ? "OnTrigger" : "OnCollision") + (enter ? "Enter2D" : "Exit2D");
 			foreach ((GameObject self, GameObject other) in new[] { (a, b), (b, a) })
