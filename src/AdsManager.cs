@@ -87,10 +87,20 @@ public class AdsManager : MonoBehaviour
 
 	/// <summary>
 	/// Music and gameplay stay paused until AdsManagerEventlistener handles a complete or fail
-	/// event that has a game callback set.
+	/// event that has a game callback set. With no video ready, nothing is paused and the fail
+	/// callback runs at once.
 	/// </summary>
 	public void ShowRewardVideo()
 	{
+        if (!adsupporter.RequestRewardVideo())
+        {
+            if (AdsManagerEventlistener.OnPlayVideoFail != null)
+            {
+                AdsManagerEventlistener.OnPlayVideoFail();
+                AdsManagerEventlistener.OnPlayVideoFail = null;
+            }
+            return;
+        }
         ELVOVEXServiceController.getInstance.flurryService.LogEvent(ELVOVEXFlurryService.Show_video);
         AudioSystem.Instance().PauseMusic();
         PlaygroundConfigurationManager.GetInstance._isPaused = true;

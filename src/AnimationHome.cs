@@ -77,8 +77,7 @@ public class AnimationHome : MonoBehaviour {
 		ResetAdsMode ();
 
 		RefreshButtonFacebook ();
-		// Subscribed here and never removed in the shown code, so the handler keeps this instance
-		// referenced by the static event.
+		// Subscribed here and removed in OnDestroy, so the static event does not keep this instance.
 		ELVOVEXServiceController.onResetData+=ResetAdsMode;
 		Navigator.GetInstance.ChangeGameState(Navigator.GameState.HOME_SCREEN);
 
@@ -101,6 +100,10 @@ public class AnimationHome : MonoBehaviour {
 	void OnDisable() {
 		DisableUI ();
 
+	}
+
+	void OnDestroy() {
+		ELVOVEXServiceController.onResetData-=ResetAdsMode;
 	}
 
 	public void DisableUI(){

@@ -14,6 +14,7 @@ public class AnimationPlayground : MonoBehaviour
     }
 
     void OnBecameInvisible() {
+        StopCoroutine("FadeIn");
         // Children are made transparent when the object leaves view, so the next fade starts from
         // zero.
         Image[] image = transform.GetComponentsInChildren<Image>();

@@ -79,6 +79,7 @@ public class AudioSystem : MonoBehaviour {
 			audioSource.loop = false;
 			audioSource.volume = vol;
 			audioSource.Play();
+			audio_source = audioSource;
 		}
 	}
 
@@ -106,6 +107,7 @@ public class AudioSystem : MonoBehaviour {
 				audioSource.loop = true;
 				audioSource.Play();
 			}
+			audio_source = audioSource;
 		}
 	}
 
@@ -140,9 +142,8 @@ public class AudioSystem : MonoBehaviour {
 		}
 
 		AudioClip clip = GetClipByName(file_name);
-		if (clip != null) {
-			// Assumes PlayLoopMusic has already created the music source; only rewinds, does not
-			// switch clips.
+		if (clip != null && _bgm_Source != null) {
+			// Only rewinds a music source PlayLoopMusic has created; does not switch clips.
 			_bgm_Source.time = 0;
 		}
 	}
@@ -194,7 +195,7 @@ public class AudioSystem : MonoBehaviour {
 
 	public void ResumeVoice (string name) {
 
-		if (!GameDataController.getInstance._playerSetting.isSoundEnabled) {
+		if (!GameDataController.getInstance._playerSetting.isSoundFxEnabled) {
 			return;
 		}
 

@@ -20,6 +20,8 @@ public class CloudController : MonoBehaviour
 
 	Transform _cameraTranform;
 
+	List<GameObject> _fadingClouds = new List<GameObject>();
+
 	void Awake()
 	{
 		activeBlock = new GameObject("Active");
@@ -60,14 +62,20 @@ public class CloudController : MonoBehaviour
 			for(int i=0; i < activeBlock.transform.childCount ; i++)
 			{
 				activeBlock.transform.GetChild(i).transform.Translate(new Vector3(activeBlock.transform.GetChild(i).GetComponent<Background>().speed, 0, 0));
-				// A cloud is retired once fully past the right edge. UnrenderBlock does not
-				// reparent it at once, so it keeps moving while it fades.
-				if (activeBlock.transform.GetChild(i).transform.localPosition.x >= activeBlock.transform.GetChild(i).GetComponent<Background>().contentWidth + screenRightEdge)
+				// A cloud is retired once fully past the right edge, and only once. UnrenderBlock does
+				// not reparent it at once, so it keeps moving while it fades.
+				if (activeBlock.transform.GetChild(i).transform.localPosition.x >= activeBlock.transform.GetChild(i).GetComponent<Background>().contentWidth + screenRightEdge && !_fadingClouds.Contains(activeBlock.transform.GetChild(i).gameObject))
 					UnrenderBlock(activeBlock.transform.GetChild(i).gameObject);		
 				
 			}
 		}
     }
+
+	void OnEnable()
+	{
+		// Fades stop while the controller is disabled; clouds left past the edge fade again.
+		_fadingClouds.Clear();
+	}
 
 	void LateUpdate()
 	{
@@ -78,6 +86,7 @@ public class CloudController : MonoBehaviour
 	public void UnrenderBlock(GameObject cloud)
     {
 
+		_fadingClouds.Add(cloud);
 		StartCoroutine("FadeCloud",cloud);
     }
 
@@ -96,6 +105,7 @@ public class CloudController : MonoBehaviour
 		// Alpha is reset so a reused cloud starts visible.
 		cloud.GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
 		cloud.transform.parent = inactiveBlock.transform;
+		_fadingClouds.Remove(cloud);
 
 		// Half the time a retired cloud triggers a new batch, so the count drifts rather than
 		// staying fixed.

@@ -28,6 +28,13 @@ public class CoinsController : MonoBehaviour
 		StartCoroutine("Rotating");
     }
 
+	void OnEnable()
+	{
+		// Start starts the first spin; this restarts the one OnDisable stopped.
+		if(sprites != null)
+			StartCoroutine("Rotating");
+	}
+
 	void OnDisable()
 	{
 		StopCoroutine("Rotating");

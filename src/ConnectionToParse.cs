@@ -110,7 +110,14 @@ public class ConnectionToParse : ParseInitializeBehaviour {
             Texture2D texture = new Texture2D(1, 1, TextureFormat.ETC2_RGBA8, false);
             WWW www = new WWW(image_url);
             yield return www;
+            // An image that fails to download is not cached, so its game is left out of the list.
+            if (www.error != null)
+            {
+                www.Dispose();
+                continue;
+            }
             www.LoadImageIntoTexture(texture);
+            www.Dispose();
 
             Texture2D texture_fr = new Texture2D(1, 1, TextureFormat.ETC2_RGBA8, false);
             // With no French image URL the English texture is reused for both languages.
@@ -118,7 +125,13 @@ public class ConnectionToParse : ParseInitializeBehaviour {
             {
                 WWW url_fr = new WWW(image_url_fr);
                 yield return url_fr;
+                if (url_fr.error != null)
+                {
+                    url_fr.Dispose();
+                    continue;
+                }
                 url_fr.LoadImageIntoTexture(texture_fr);
+                url_fr.Dispose();
             }
             else
             {

@@ -165,25 +165,27 @@ public class ContentPanel : MonoBehaviour {
             WWW url_fr = new WWW(image_url_fr);
             yield return url_fr;
             url_fr.LoadImageIntoTexture(texture_fr);
+            url_fr.Dispose();
         }
         else
         {
             texture_fr = texture;
         }
 
-        // The sprite is applied only if the panel is still active, since it may close during the
-        // download.
-        if (gameObject.activeSelf && www.texture != null)
+        // The sprite is applied only if the image downloaded and the panel is still active, since it
+        // may close during the download.
+        if (gameObject.activeSelf && www.error == null)
         {
             Texture2D selected = language == MoreGame.ChageLanguage.ENG ? texture : texture_fr;
             Sprite image = new Sprite();
             image = Sprite.Create(selected, new Rect(0, 0, selected.width, selected.height), new Vector2(0.5f, 0.5f));
             button_.button_sprite.sprite = image;
-            button_.button_text.text = MoreGame.changeLanguage == MoreGame.ChageLanguage.ENG ? text : text_fr;
+            button_.button_text.text = language == MoreGame.ChageLanguage.ENG ? text : text_fr;
             button_.storeURL = storeurl;
             button_.border_image.gameObject.SetActive(true);
             button_.loading_text.gameObject.SetActive(false);
         }
+        www.Dispose();
     }
 
     private void ClearContentChild()

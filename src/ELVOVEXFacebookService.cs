@@ -355,6 +355,7 @@ public class ELVOVEXFacebookService
         yield return url;
        
         url.LoadImageIntoTexture(textFb2);
+        url.Dispose();
         Sprite image = new Sprite();
         image = Sprite.Create (textFb2, new Rect(0, 0, textFb2.width, textFb2.height), new Vector2(0.5f, 0.5f));
 
@@ -374,9 +375,12 @@ public class ELVOVEXFacebookService
         yield return url;
 
         url.LoadImageIntoTexture(textFb2);
-        float cy = textFb2.width/2;
-        float cx = textFb2.height/2;
+        url.Dispose();
+        float cx = textFb2.width/2;
+        float cy = textFb2.height/2;
+        Texture2D source = textFb2;
         textFb2 = (CalculateTexture (textFb2.height, textFb2.width, cx, cx, cy, textFb2));
+        Texture2D.Destroy(source);
         Sprite image = new Sprite();
         image = Sprite.Create (textFb2, new Rect(0, 0, textFb2.width, textFb2.height), new Vector2(0.5f, 0.5f));
         profilePic.sprite = image;
@@ -395,9 +399,12 @@ public class ELVOVEXFacebookService
         yield return url;
 
         url.LoadImageIntoTexture(textFb2);
-        float cy = textFb2.width/2;
-        float cx = textFb2.height/2;
+        url.Dispose();
+        float cx = textFb2.width/2;
+        float cy = textFb2.height/2;
+        Texture2D source = textFb2;
         textFb2 = (CalculateTexture (textFb2.height, textFb2.width, cx, cx, cy, textFb2));
+        Texture2D.Destroy(source);
         Sprite image = new Sprite();
         image = Sprite.Create (textFb2, new Rect(0, 0, textFb2.width, textFb2.height), new Vector2(0.5f, 0.5f));
 
@@ -430,7 +437,7 @@ public class ELVOVEXFacebookService
     {
        
         Color[] oldImg = sourceTex.GetPixels(0, 0, sourceTex.width, sourceTex.height);
-        Texture2D newtext = new Texture2D(h, w);
+        Texture2D newtext = new Texture2D(w, h);
         // Visits every pixel once in row order, so oldImg[n] is the source pixel at (x, y).
         for (int n = 0; n < h * w; n++)
         {

@@ -39,6 +39,8 @@ public class ELVOVEXInterstitial : MonoBehaviour
 	/// </summary>
 	private GameObject elvovexBanner;
 	private ActionBanner actionBanner;
+	private Texture2D bannerTexture;
+	private Texture2D interstitialTexture;
 
 	/// <summary>
 	/// The url field is shared by the banner and the interstitial, so showing one changes the page
@@ -242,6 +244,7 @@ public class ELVOVEXInterstitial : MonoBehaviour
 		// decoding fails.
 		var texture = new Texture2D ((int)actionInterstitial.ButtonSize().x, (int)actionInterstitial.ButtonSize().y, TextureFormat.ETC2_RGBA8, false);
 		texture.LoadImage (iconBtn);
+		interstitialTexture = texture;
 		if (language == SystemLanguage.French)
 		{
 			actionInterstitial.SetInterstitialText ( buttonItem.button_name_fr);
@@ -284,6 +287,7 @@ public class ELVOVEXInterstitial : MonoBehaviour
 	{
 		if (elvovexInterstitial != null)
 		{
+			Destroy (interstitialTexture);
 			Destroy (elvovexInterstitial.gameObject);
 		}
 	}
@@ -356,6 +360,7 @@ public class ELVOVEXInterstitial : MonoBehaviour
 
 		Texture2D texture = new Texture2D ((int)size.x, (int)size.y, TextureFormat.ETC2_RGBA8, false);
 		texture.LoadImage (language == SystemLanguage.French?buttonItem.button_texture_fr:buttonItem.button_texture);
+		bannerTexture = texture;
 		actionBanner.SetBannerSprite (texture);
 
 		string str = buttonItem.button_name;
@@ -398,6 +403,7 @@ public class ELVOVEXInterstitial : MonoBehaviour
 	{
 		if (elvovexBanner != null)
 		{
+			Destroy (bannerTexture);
 			Destroy (elvovexBanner);
 		}
 	}

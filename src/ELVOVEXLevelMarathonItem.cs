@@ -10,8 +10,8 @@ public class ELVOVEXLevelMarathonItem : ELVOVEXLevel {
     public int completionPercent {
         get {
             // Returns 0 when no stars are collected or there are no levels, which keeps the
-            // divisor nonzero; integer division, so 2 stars over 5 levels gives 100/10 = 10.
-            return starCollected > 0 && level.Length > 0 ? 100 / (starCollected * level.Length) : 0;
+            // divisor nonzero; integer division, so 2 stars over 5 levels gives 200/5 = 40.
+            return starCollected > 0 && level.Length > 0 ? 100 * starCollected / level.Length : 0;
         }
     }
 }

@@ -318,6 +318,7 @@ public class ELVOVEXMoregameController:MonoBehaviour
     {
         if(loadingButton == null)
             return;
+        StopAllCoroutines();
         foreach(ELVOVEXMoregameButtonEvent m in loadingButton)
         {
             lst_Button.Remove(m.GetComponent<RectTransform>());

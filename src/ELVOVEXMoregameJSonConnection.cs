@@ -58,6 +58,8 @@ public class ELVOVEXMoregameJSonConnection:MonoBehaviour
         } else
         {
             IsFirstConnect = false;
+            new ELVOVEXMoregameData().UseLocalData();
+            Destroy(gameObject);
         }
     }
 
@@ -108,8 +110,8 @@ public class ELVOVEXMoregameJSonConnection:MonoBehaviour
                 }
             }
 
-            string image_url_fr = p.linkPreviewBaseUrl + p.previewFr;
-            if(image_url_fr != string.Empty)
+            string image_url_fr = string.IsNullOrEmpty(p.previewFr) ? image_url : p.linkPreviewBaseUrl + p.previewFr;
+            if(image_url_fr != image_url)
             {
                 Texture2D texture_fr = mgData.LoadImage(image_url_fr);
                 if(texture_fr == null)
@@ -149,6 +151,7 @@ public class ELVOVEXMoregameJSonConnection:MonoBehaviour
             }
             mgData.Save(item);
         }
+        IsDownloading = false;
         IsCompleteDownload = true;
         Destroy(gameObject);
     }

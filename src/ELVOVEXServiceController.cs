@@ -301,7 +301,7 @@ public class ELVOVEXServiceController : MonoBehaviour
         }
         // After an ads-removal offer, the banner is hidden when the bar closes. For other offers,
         // a visible banner is disabled while the bar is shown and brought back through ShowBanner
-        // afterwards.
+        // afterwards; with no banner showing, the bar is shown alone.
         if (hasRemoveAdOffers)
         {
             navigateBar.ShowBar(_title, _message, HideBanner);
@@ -312,6 +312,10 @@ public class ELVOVEXServiceController : MonoBehaviour
             {
                 DisableBanner();
                 navigateBar.ShowBar(_title, _message, ShowBanner);
+            }
+            else
+            {
+                navigateBar.ShowBar(_title, _message, null);
             }
         }
     }

@@ -63,6 +63,11 @@ public class ELVOVEXSettingController: MonoBehaviour {
         _hideEventSetting.SetActive(false);
     }
 
+    private void OnDestroy() {
+        ELVOVEXServiceController.onRestoreComplete -= OnRestoreSuccess;
+        ELVOVEXServiceController.onRestoreFail -= OnRestoreFail;
+    }
+
     /// <summary>
     /// Each branch plays the item's bounce as well as setting its state.
     /// </summary>

@@ -48,9 +48,13 @@ public class ELVOVEXStarCollection : MonoBehaviour {
 
     public void OnTriggerStar( Transform starCollect )
     {
-        // Stops the effect already running so a new pickup takes over the one shared clone.
+        // Stops the effect already running (slide, rotation and their moves) and restores the
+        // colour it would have reset, so a new pickup takes over the one shared clone.
         if (isSlide)
-            StopCoroutine(SlideUp());
+        {
+            StopAllCoroutines();
+            spriteRenderer.color = Color.white;
+        }
         // Collected stars are remembered so they can be shown again later.
         _starList.Add(starCollect.GetComponent<ELVOVEXStarController>());
         starTransform.SetParent(starCollect.parent);

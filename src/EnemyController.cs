@@ -41,11 +41,12 @@ public class EnemyController : MonoBehaviour {
 				activeBlock.transform.GetChild(i).transform.position.y <= - activeBlock.transform.GetChild(i).GetComponent<EnemyBehaviour>().contentHeight/2 + screenBottomEdge)
 			{
 				// Deactivates and zeroes speed before reparenting; once it leaves Active, child i
-				// points at another enemy.
+				// points at the next enemy, so i steps back to visit it.
 				activeBlock.transform.GetChild(i).gameObject.SetActive(false);
 				activeBlock.transform.GetChild(i).GetComponent<EnemyBehaviour>().setSpeed(0);
 				activeBlock.transform.GetChild(i).GetComponent<PolygonCollider2D>().isTrigger = false;
 				activeBlock.transform.GetChild(i).transform.parent = inactiveBlock.transform;
+				i--;
 			}
 			
 		}
@@ -55,6 +56,7 @@ public class EnemyController : MonoBehaviour {
 		while(activeBlock.transform.childCount > 0)
 		{
 			activeBlock.transform.GetChild(0).gameObject.SetActive(false);
+			activeBlock.transform.GetChild(0).GetComponent<EnemyBehaviour>().setSpeed(0);
 			activeBlock.transform.GetChild(0).GetComponent<PolygonCollider2D>().isTrigger = false;
 			activeBlock.transform.GetChild(0).transform.parent = inactiveBlock.transform;
 		}

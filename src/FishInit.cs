@@ -25,7 +25,7 @@ public class FishInit : MonoBehaviour {
 		// 3 to 4.
 		Vector3 point0 = new Vector3(Random.Range(-5,5)-transform.position.x,-3,0.2f);
 		Vector3 point2=  new Vector3(point0.x-3 ,-3,0.2f);
-		Vector3 point1 = new Vector3(point0.x-1.5f,Random.Range(3,4),0.2f);
+		Vector3 point1 = new Vector3(point0.x-1.5f,Random.Range(3f,4f),0.2f);
 		
 		fish.AddComponent<CurveAnim>().SetPoint(point0,point1,point2,0.01f) ;
 		StartCoroutine(fish.GetComponent<CurveAnim>().StartAnimate());

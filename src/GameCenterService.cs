@@ -15,13 +15,15 @@ public class GameCenterService : MonoBehaviour
     // Use this for initialization
     void OnEnable()
     {
-        // Unlike the handlers in OnEnable, these are never unsubscribed in OnDisable.
+        // Removed again in OnDisable, so each enable adds them once.
         Prime31.GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
         Prime31.GPGManager.authenticationFailedEvent += authenticationFailedEvent;
 
     }
     void OnDisable()
     {
+        Prime31.GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
+        Prime31.GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
     }
 
     void Start()

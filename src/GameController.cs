@@ -68,7 +68,7 @@ public class GameController : MonoBehaviour {
     private void Start()
     {
         _refillBarText.text = GameDataController.getInstance._playerData.refillBar.ToString();
-        // These handlers are added in Start and never removed here.
+        // These handlers are added in Start and removed in OnDestroy.
         ELVOVEXServiceController.onShowBanner += ViewUIWithBanner;
         ELVOVEXServiceController.onHideBanner += ViewUIWithoutBanner;
     }
@@ -134,6 +134,14 @@ public class GameController : MonoBehaviour {
 
         CancelTween(_coinStock);
         CancelTween(_bar);
+        // The drain coroutine stops with the object, so its flag is cleared for the next start.
+        _isReducingBar = false;
+    }
+
+    void OnDestroy()
+    {
+        ELVOVEXServiceController.onShowBanner -= ViewUIWithBanner;
+        ELVOVEXServiceController.onHideBanner -= ViewUIWithoutBanner;
     }
 
     void CancelTween(GameObject go)

@@ -101,14 +101,14 @@ public class HammerController : ObstacleEvent {
 	void Update() {
 		if (isActive && !PlaygroundConfigurationManager.GetInstance._isPaused) {
 			if (isUp) {
-				i++;
+				i = Mathf.Min (i + 1, location.Count - 1);
 				// Reverses at either end of the table and plays the hammer sound on each turn.
 				if (i == location.Count - 1) {
 					isUp = false;
 					AudioSystem.Instance ().PlayVoice ("hammer", 1f);
 				}
 			} else {
-				i--;
+				i = Mathf.Max (i - 1, 0);
 				if (i == 0) {
 					isUp = true;
 					AudioSystem.Instance ().PlayVoice ("hammer", 1f);

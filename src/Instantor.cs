@@ -100,8 +100,7 @@ public class Instantor :MonoBehaviour,ActionEvent {
 		{
 			_instance = _coinInactive.GetChild(0).gameObject;
 			_instance.SetActive(true);
-			// A reused coin is placed by world position, not anchoredPosition as for fresh ones.
-			_instance.transform.position = point0;
+			_instance.GetComponent<RectTransform>().anchoredPosition = point0;
 		}
 		
 		_instance.GetComponent<CurveAnim>().state = CurveAnim.CurveAnimState.COIN;

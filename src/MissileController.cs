@@ -47,6 +47,7 @@ public class MissileController : MonoBehaviour {
 					// matches the new sprite.
 					Destroy (activeBlock.transform.GetChild(i).GetComponent<BoxCollider2D> ());
 					activeBlock.transform.GetChild(i).transform.parent = inactiveBlock.transform;
+					i--;
 				}
 			} 
 		}

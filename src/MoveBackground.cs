@@ -114,6 +114,7 @@ public class MoveBackground : MoveTerrain {
 			if (activeBlock.transform.GetChild(i).transform.position.x <= (-activeBlock.transform.GetChild(i).GetComponent<Background>().contentWidth + screenLeftEdge)) {
 				activeBlock.transform.GetChild(i).gameObject.SetActive(false);
 				activeBlock.transform.GetChild(i).transform.parent = inactiveBlock.transform;
+				i--;
                 RerenderBlock();
             }
 		}

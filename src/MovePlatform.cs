@@ -369,7 +369,7 @@ public class MovePlatform : MonoBehaviour
 					if (bg == BACKGROUND.NIGHT) {
 						spr.color = new Color (0, 0, 0, 1);
 					} else {
-						spr.color = new Color (0, 0, 0, 1);
+						spr.color = new Color (1, 1, 1, 1);
 					}
 				}
 			}
@@ -572,6 +572,7 @@ public class MovePlatform : MonoBehaviour
 				inactive.transform.GetChild (i).transform.position = new Vector2 ( screenLeftEdge, inactive.transform.GetChild (i).transform.position.y);
 				inactive.transform.GetChild (i).gameObject.SetActive (true);
 				inactive.transform.GetChild (i).SetParent (active.transform);
+				i--;
 
 			}
 		}

@@ -13,6 +13,7 @@ public class PistonController: ObstacleEvent {
 	private bool isUp = true;
 	private int i;
 	private bool isActive;
+	private bool isShaking;
 	private List<float> location;
 
 	/// <summary>
@@ -68,6 +69,7 @@ public class PistonController: ObstacleEvent {
 	}
 
 	void OnDisable() {
+		isShaking = false;
 		Stop ();
 	}
 
@@ -94,15 +96,17 @@ public class PistonController: ObstacleEvent {
 	void Update() {
 		if (isActive && !PlaygroundConfigurationManager.GetInstance._isPaused) {
 			if (isUp) {
-				i++;
+				i = Mathf.Min (i + 1, location.Count - 1);
 				if (i == location.Count - 1) {
 					isUp = false;
 				}
 			} else {
-				i--;
-				// Shake and sound happen only when it lands at the bottom.
+				i = Mathf.Max (i - 1, 0);
+				// Shake and sound happen only when it lands at the bottom; a landing during a shake
+				// starts no second one.
 				if (i == 0) {
-					StartCoroutine (Shake (0.3f, 0.05f));
+					if (!isShaking)
+						StartCoroutine (Shake (0.3f, 0.05f));
 					isUp = true;
 					AudioSystem.Instance().PlayVoice("piston", 0.6f);
 				}
@@ -114,6 +118,7 @@ public class PistonController: ObstacleEvent {
 
 	public IEnumerator Shake(float duration, float magnitude) {
 		float elapsed = 0.0f;
+		isShaking = true;
 		Vector3 originalCamPos = Camera.main.transform.position;
 
 		while (elapsed < duration) {
@@ -130,6 +135,7 @@ public class PistonController: ObstacleEvent {
 		}
 		// Puts the camera back exactly where it started when the shake ends.
 		Camera.main.transform.position = originalCamPos;    
+		isShaking = false;
 	}
 
 }

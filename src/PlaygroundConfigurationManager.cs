@@ -266,10 +266,12 @@ public class PlaygroundConfigurationManager : MonoBehaviour
 				data.levelMarathon [_levelMaraton - 1].completedPercent = result;
 			}
 		} else {
-			// Single levels scale to the 0-70 band below the win score, so 50% shows 35. Unlike
-			// the marathon branch this overwrites the saved value even when it is lower.
+			// Single levels scale to the 0-70 band below the win score, so 50% shows 35. As in
+			// the marathon branch only a higher value is stored.
 			result = (int)(result * 0.7f);
-			data.level [currentLevel [0] - 1].percentCompleted = result;
+			if (data.level [currentLevel [0] - 1].percentCompleted < result) {
+				data.level [currentLevel [0] - 1].percentCompleted = result;
+			}
 		}
 		_continueScreen.ShowContinueScreen (result);
 	}

@@ -585,10 +585,10 @@ public class RunnerController : MonoBehaviour {
         transform.localEulerAngles = new Vector3(0, 0, 180f);
         _uiController.StopProgressCountdown();
         GetComponent<Rigidbody2D>().velocity = Vector3.zero;
-        // The counter runs from 5 down to 0, giving six steps: from 180 that reaches -36 before
+        // The counter runs from 5 down to 1, giving five steps: from 180 that reaches 0 before
         // the snap back to 0 and the restored scale.
         int counter = 5;
-        while (counter >= 0) {
+        while (counter > 0) {
             transform.Rotate(0.0f, 0.0f, -36.0f);
             yield return new WaitForSeconds(0.01f);
             counter -= 1;

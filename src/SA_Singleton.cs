@@ -21,8 +21,8 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 		
 		get {
 			
-			// This flag is static per T and never reset, so after the first OnDestroy this getter
-			// keeps returning null.
+			// This flag is static per T and set when the application quits; after that this getter
+			// returns null.
 			if(applicationIsQuitting){
 				return null;
 			} 
@@ -71,8 +71,6 @@ public abstract class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour {
     protected virtual void OnDestroy()
     {
         _instance = null;
-
-        applicationIsQuitting = true;
     }
 
     protected virtual void OnApplicationQuit()

@@ -67,4 +67,18 @@ public class DeviceTests
 		Assert.Equal(3, GameDataController.getInstance._playerData.refillBar);
 		Assert.Equal("3", Scene.hud._refillBarText.text);
 	}
+
+	[Fact]
+	public void AStockOfferWithNoBannerShowsItsNoticeBar()
+	{
+		using Play play = new Play();
+		play.Start();
+		Assert.False(MoPub.AnyBannerShown);
+		BatchPlugin.RedeemOfferForTest(new Offer(new Dictionary<string, string>
+		{
+			{ "k_message_title_en", "Gift" }, { "k_message_body_en", "Two more" }, { "k_message_title_fr", "Cadeau" }, { "k_message_body_fr", "Deux de plus" }
+		}, new Feature[0], new[] { new Resource("STOCK", 2) }));
+		Program.Run(1f);
+		Assert.Contains(Scene.navigateBar.GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == "Two more");
+	}
 }

@@ -41,6 +41,21 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void SwitchingLanguageRelabelsTheWordSetAlreadyHeld()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Settings");
+		Program.Run(2f);
+		Fenvivan.Language.ELVOVEXGameLanguageWord word = ELVOVEXServiceController.getInstance.LanguageWord;
+		play.Do("press Language");
+		Program.Run(1f);
+		play.Do("press French");
+		Program.Run(2f);
+		Assert.Equal("Besoin d'aide?", word.home_need_help);
+	}
+
+	[Fact]
 	public void RemoveAdsFailsUnpaidAndRemovesAdsWhenOwned()
 	{
 		using Play play = new Play();
@@ -55,6 +70,35 @@ public class MenuTests
 		Program.Run(1f);
 		Assert.True(GameDataController.getInstance._playerSetting.isNoAds);
 		Assert.DoesNotContain("(button) RemoveAds", Program.Show());
+	}
+
+	[Fact]
+	public void TheShopClosesEvenWhenTheSettingsOpenRightAfter()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Shop");
+		Program.Run(2f);
+		play.Do("press CloseShop");
+		play.Do("press Settings");
+		Program.Run(2f);
+		Assert.DoesNotContain("(button) CloseShop", Program.Show());
+	}
+
+	[Fact]
+	public void ClosedHomeAndSettingsNoLongerHearTheDataResetNorTheRestore()
+	{
+		using Play play = new Play();
+		play.Start();
+		play.Do("press Settings");
+		Program.Run(2f);
+		// A scene change destroys the home and the settings panel with their layers.
+		UnityEngine.Object.Destroy(Scene.layerHome);
+		UnityEngine.Object.Destroy(Scene.layerOption);
+		Program.Run(0.1f);
+		Assert.Null(ELVOVEXServiceController.onResetData);
+		Assert.Null(ELVOVEXServiceController.onRestoreComplete);
+		Assert.Null(ELVOVEXServiceController.onRestoreFail);
 	}
 }
 
@@ -76,5 +120,31 @@ public class MoreGamesTests
 		play.Do("back");
 		Program.Run(1f);
 		Assert.DoesNotContain("GameText", Program.Show());
+	}
+
+	[Fact]
+	public void AGameWhoseImageFailsToDownloadIsNotCachedNorListed()
+	{
+		// The server has game one's images only; game two's are missing.
+		string web = System.IO.Directory.CreateTempSubdirectory("game-web").FullName;
+		string img = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(web, "games.example.com", "img")).FullName;
+		foreach (string name in new[] { "game1.png", "game1_fr.png" })
+			System.IO.File.WriteAllBytes(System.IO.Path.Combine(img, name), new UnityEngine.Texture2D(2, 2).EncodeToPNG());
+		System.Environment.SetEnvironmentVariable("GAME_WEB_ROOT", web);
+		try
+		{
+			using Play play = new Play();
+			play.Start();
+			play.Do("press MoreGames");
+			Program.Run(3f);
+			string shown = Program.Show();
+			Assert.Contains("GameText: Play Game One, the jumping adventure!", shown);
+			Assert.DoesNotContain("GameText: Try Game Two", shown);
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("GAME_WEB_ROOT", null);
+			System.IO.Directory.Delete(web, true);
+		}
 	}
 }

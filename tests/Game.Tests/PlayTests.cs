@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -127,5 +130,96 @@ public class PlayTests
 		play.Do("press Pause");
 		Program.Run(1f);
 		Assert.True(Scene.manager._t_totalDistance > distance);
+	}
+
+	[Fact]
+	public void ACloudPastTheRightEdgeFadesOnceAndFeedsAtMostOneBatch()
+	{
+		using Play play = Play.StartLevel(1);
+		Scene.manager._config.cloudMinEmit = Scene.manager._config.cloudMaxEmit = 2;
+		Scene.manager._config.cloudMaxOnScreen = 100;
+		Transform active = Scene.manager._cloudController.transform.Find("Active"), inactive = Scene.manager._cloudController.transform.Find("Inactive");
+		foreach (Transform cloud in active)
+			cloud.localPosition = new Vector3(-20f, cloud.localPosition.y, 0f);
+		int clouds = active.childCount + inactive.childCount;
+		active.GetChild(0).localPosition = new Vector3(20f, 0f, 0f);
+		Program.Run(3f);
+		Assert.InRange(active.childCount + inactive.childCount, clouds, clouds + 1);
+	}
+
+	[Fact]
+	public void AStarTakenWhileThePreviousOneSlidesKeepsItsEffectShownToItsEnd()
+	{
+		using Play play = Play.StartLevel(1);
+		GameObject first = GameObject.Find("Star");
+		Object.Instantiate(first, first.transform.parent).transform.localPosition += new Vector3(1.5f, 0f, 0f);
+		for (int i = 0; i < 600 && Scene.manager._starCollection._starList.Count < 2; i++)
+			Program.Run(1f / 60f);
+		GameObject effect = GameObject.Find("StarEffect(Clone)");
+		Program.Run(0.35f);
+		Assert.True(effect.activeSelf);
+		Program.Run(0.3f);
+		Assert.False(effect.activeSelf);
+	}
+
+	[Fact]
+	public void APistonThatStartsOnItsLastHeightGoesBackDown()
+	{
+		using Play play = Play.StartLevel(3);
+		PistonController piston = GameObject.Find("Piston").GetComponent<PistonController>();
+		Scene.Set(piston, "location", new List<float> { 4f, 5f, 6f });
+		Scene.Set(piston, "start", 6f);
+		Program.Run(6.5f);
+		List<float> heights = new List<float>();
+		for (int i = 0; i < 6; i++, Program.Run(1f / 60f))
+			heights.Add(piston.transform.localPosition.y);
+		Assert.Equal(new[] { 4f, 5f, 6f }, heights.Distinct().OrderBy(h => h));
+	}
+
+	[Fact]
+	public void APistonLandingAgainWhileTheCameraShakesLeavesItAtRest()
+	{
+		using Play play = Play.StartLevel(3);
+		PistonController piston = GameObject.Find("Piston").GetComponent<PistonController>();
+		Scene.Set(piston, "location", new List<float> { 4f, 5f });
+		float restZ = Camera.main.transform.position.z;
+		Program.Run(6.5f);
+		piston.Stop();
+		Program.Run(0.5f);
+		Assert.Equal(restZ, Camera.main.transform.position.z);
+	}
+
+	[Fact]
+	public void AHammerThatStartsOnItsLastAngleSwingsBack()
+	{
+		using Play play = Play.StartLevel(3);
+		HammerController hammer = GameObject.Find("Hammer").GetComponent<HammerController>();
+		Program.Run(1f / 60f);
+		List<float> table = (List<float>)typeof(HammerController).GetField("location", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(hammer);
+		Scene.Set(hammer, "start", table[table.Count - 2]);
+		Program.Run(6.5f);
+		List<float> angles = new List<float>();
+		for (int i = 0; i < 6; i++, Program.Run(1f / 60f))
+			angles.Add(hammer.transform.localEulerAngles.z);
+		Assert.True(angles.Distinct().Count() > 1);
+	}
+
+	[Fact]
+	public void TheBarDrainsAgainAfterAWinHidTheHudMidDrain()
+	{
+		using Play play = Play.StartLevel(1);
+		Program.Run(11f);
+		// As the runner's flip onto a ceiling starts it; the win hides the HUD while it drains.
+		Scene.hud.StartProgressCountdown();
+		Program.Run(6f);
+		play.Do("press Map");
+		Program.Run(2f);
+		play.Do("press Level1");
+		Program.Run(4.5f);
+		UnityEngine.UI.Image bar = Scene.hud._bar.GetComponent<UnityEngine.UI.Image>();
+		float fill = bar.fillAmount;
+		Scene.hud.StartProgressCountdown();
+		Program.Run(0.5f);
+		Assert.True(bar.fillAmount < fill);
 	}
 }

@@ -81,12 +81,12 @@ namespace Fenvivan.AppConfiguration
         {
             ELVOVEXAppConfigurationData app_config_data = new ELVOVEXAppConfigurationData();
 
-            app_config_data.isBannerEnabled = GetValueBool("isBannerEnabled");
-            app_config_data.isEnabledInterstitialHomeScreen = GetValueBool("isEnabledInterstitialHomeScreen");
-            app_config_data.numArriveHomeBeforeDisplayInterstitial = GetValueInt("numArriveHomeBeforeDisplayInterstitial");
-            app_config_data.percentageShowingTAPXBanner = GetPercentage("percentageShowingTAPXBanner");
-            app_config_data.percentageShowingFenvivanInterstitial = GetPercentage("percentageShowingFenvivanInterstitial");
-            app_config_data.isEnableFacebookButton = GetValueBool("isEnableFacebookButton");
+            app_config_data.isBannerEnabled = GetValueBool("isBannerEnabled", app_config_data.isBannerEnabled);
+            app_config_data.isEnabledInterstitialHomeScreen = GetValueBool("isEnabledInterstitialHomeScreen", app_config_data.isEnabledInterstitialHomeScreen);
+            app_config_data.numArriveHomeBeforeDisplayInterstitial = GetValueInt("numArriveHomeBeforeDisplayInterstitial", app_config_data.numArriveHomeBeforeDisplayInterstitial);
+            app_config_data.percentageShowingTAPXBanner = GetPercentage("percentageShowingTAPXBanner", app_config_data.percentageShowingTAPXBanner);
+            app_config_data.percentageShowingFenvivanInterstitial = GetPercentage("percentageShowingFenvivanInterstitial", app_config_data.percentageShowingFenvivanInterstitial);
+            app_config_data.isEnableFacebookButton = GetValueBool("isEnableFacebookButton", app_config_data.isEnableFacebookButton);
 
             ELVOVEXServiceController.getInstance.SetAppConfigruationData(app_config_data);
 
@@ -94,22 +94,22 @@ namespace Fenvivan.AppConfiguration
             Destroy(this.gameObject);
         }
 
-        bool GetValueBool(string property)
+        bool GetValueBool(string property, bool value)
         {
             // Rows are matched by their PropertyName column; if several match, the first one
-            // returned wins.
+            // returned wins. A property without a row keeps the given default.
             ParseObject item = lst_app_config.Where(e => e.Get<string>("PropertyName") == property).FirstOrDefault();
-            return item.Get<bool>("IsEnable");
+            return item != null ? item.Get<bool>("IsEnable") : value;
         }
-        int GetValueInt(string property)
+        int GetValueInt(string property, int value)
         {
             ParseObject item = lst_app_config.Where(e => e.Get<string>("PropertyName") == property).FirstOrDefault();
-            return item.Get<int>("value");
+            return item != null ? item.Get<int>("value") : value;
         }
-        float GetPercentage(string property)
+        float GetPercentage(string property, float value)
         {
             ParseObject item = lst_app_config.Where(e => e.Get<string>("PropertyName") == property).FirstOrDefault();
-            return item.Get<int>("Percentage");
+            return item != null ? item.Get<int>("Percentage") : value;
         }
     }
 }

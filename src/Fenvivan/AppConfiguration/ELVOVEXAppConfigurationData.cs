@@ -2,7 +2,7 @@ using UnityEngine;
 namespace Fenvivan.AppConfiguration
 {
     /// <summary>
-    /// Defaults used until server values arrive; the server replaces every field at once.
+    /// Defaults used until server values arrive; each server row replaces the field it names.
     /// </summary>
     public class ELVOVEXAppConfigurationData
     {

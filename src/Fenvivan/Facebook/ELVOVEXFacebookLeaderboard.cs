@@ -29,6 +29,8 @@ namespace Fenvivan.Facebook
 
         bool is_request_permission;
 
+        bool is_fetch_retried;
+
 		/// <summary>
 		/// Reskins every child Image with the "terrain" sprite that has the same name.
 		/// </summary>
@@ -49,6 +51,7 @@ namespace Fenvivan.Facebook
 			facebookService = ELVOVEXServiceController.getInstance.facebookService;
 			facebookService.InitializeFacebook();
 
+			is_fetch_retried = false;
 			LoadFriendList();
 		}
 
@@ -147,6 +150,12 @@ namespace Fenvivan.Facebook
 			else 
 			{
 				Debug.Log("Get user friends failure");
+				if (is_fetch_retried)
+				{
+					NotAvailableLoad();
+					return;
+				}
+				is_fetch_retried = true;
 				facebookService.PerformFacebookLogin(delegate(ELVOVEXFacebookResult reTryResult) 
 					{
 						if (reTryResult.IsSuccessful)

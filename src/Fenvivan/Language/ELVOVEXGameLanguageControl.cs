@@ -31,11 +31,12 @@ namespace Fenvivan.Language
 
         public void ChangeLanguage(LanguageType language)
         {
-            // The word set is rebuilt only when the language actually changes.
+            // The word set is refilled in place, so its holders see the new text, only when the
+            // language actually changes.
             if (current_language != language)
             {
                 current_language = language;
-                LanguageWord = new ELVOVEXGameLanguageWord(language);
+                LanguageWord.ChangeLanguague(language);
                 MoreGame.changeLanguage = language == LanguageType.ENGLISH ? MoreGame.ChageLanguage.ENG : MoreGame.ChageLanguage.FR;
             }
         }
